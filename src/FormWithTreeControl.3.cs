@@ -32,7 +32,6 @@ namespace DesktopDialing
         private BackgroundWorker SendKeyAfterWorker;
         private BackgroundWorker BlockInputWorker;
         private BackgroundWorker sendInputWorker;
-        private static List<client> ClientList;
 
         /// <summary>
         /// This handler is called for every mouse-down from the global hook. It scans all connected

@@ -747,7 +747,7 @@ namespace DesktopDialing
 						case Keys.Menu:
 							break;
 						default:
-							if (inputSimulator.InputDeviceState.IsKeyDown(myKeycode))
+							if (inputSimulator.InputDeviceState.IsKeyDown((VirtualKeyCode)myKeycode))
 							{
 								SiAuto.Main.LogMessage("checkIfMoreKeysAreDown Key is down:{0}", myKeycode);
 								i = i + 1;

@@ -5,8 +5,12 @@ using WindowsInput;
 using WindowsInput.Native;
 
 using System.Collections.Generic;
+using System.Linq;
 using Gurock.SmartInspect;
 using DesktopDialing.Gui_Forms;
+using DesktopDialing.Win32;
+using MouseKeyboardActivityMonitor;
+using MouseKeyboardActivityMonitor.WinApi;
 
 namespace DesktopDialing
 {
@@ -24,6 +28,390 @@ namespace DesktopDialing
         /// serialized.
         /// </summary>
         private static readonly Object SendInputLockObject = new Object();
+
+        public static int serverport = Server.TcpPort;
+
+        private System.ComponentModel.IContainer components;
+        private TreeView myTreeView;
+        private ImageList treeImageList;
+        private Panel MainPanel;
+        private NotifyIcon mynotifyicon;
+        private ContextMenuStrip contextMenuStrip1;
+        private ToolStripMenuItem aboutToolStripMenuItem;
+        private ToolStripMenuItem checkForUpdatesToolStripMenuItem;
+        private ToolStripMenuItem checkAtStartupToolStripMenuItem;
+        private ToolStripMenuItem changeConfigToolStripMenuItem;
+        private ToolStripMenuItem interceptKeyToolStripMenuItem;
+        private ToolStripMenuItem interceptAltToolStripMenuItem;
+        private ToolStripMenuItem sendKeyAfterToolStripMenuItem;
+        private ToolStripMenuItem interceptMouseToolStripMenuItem;
+        private ToolStripMenuItem settingsToolStripMenuItem;
+        private ToolStripMenuItem exitToolStripMenuItem;
+        private ToolStripTextBox toolStripTextBoxDelay;
+        private System.ComponentModel.BackgroundWorker sendTextWorker;
+        private System.ComponentModel.BackgroundWorker SendKeyAfterWorker2;
+        private System.ComponentModel.BackgroundWorker sendCommandWorker;
+
+        // The window stays hidden until Settings... is clicked, and closing it only hides it until
+        // Exit sets mAllowClose.
+        private bool mAllowVisible;
+        private bool mAllowClose;
+        private bool mLoadFired;
+        private string LastValidText;
+
+        private readonly Server server = new Server();
+        private readonly KeyboardHookListener keyboardListener = new KeyboardHookListener(new GlobalHooker());
+        private readonly MouseHookListener mouseListener = new MouseHookListener(new GlobalHooker());
+        private bool isKey3down;
+        private bool leftMouseDown;
+        private bool rightMouseDown;
+        private bool middleMouseDown;
+
+        private AboutBox _aboutBox;
+        private ClipboardControl _clipboardControl;
+        private LoggerSettingsControl _loggerSettings;
+        private AboutControl _aboutControl;
+        internal UpdateSettingsControl _updateSettings;
+        internal DiagnosticsControl _diagnostics;
+
+        // Make Call: the simulated copy sets sendinputfired, the clipboard change is captured by
+        // myClipMonitor3 and the captured text is sent by sendTextWorker.
+        internal clipMonitor3 myClipMonitor3;
+        internal bool sendinputfired;
+        private int Client_Number;
+        internal uint cur_sequence;
+        internal uint prev_sequence;
+        private IntPtr _ClipboardOwner;
+        private IntPtr _ClipboardViewerNext;
+        private bool _firstUse;
+        private bool clipboardViewerRegistered;
+        private string clipboardCapture;
+
+        public event EventHandler onDisableMonitorFromKeyAfter;
+        public event EventHandler onEnableMonitorFromKeyAfter;
+
+        public FormWithTreeControl()
+        {
+            InitializeComponent();
+            aboutToolStripMenuItem.Click += aboutToolStripMenuItem_Click;
+            checkForUpdatesToolStripMenuItem.Click += checkForUpdatesToolStripMenuItem_Click;
+            checkAtStartupToolStripMenuItem.Click += checkAtStartupToolStripMenuItem_Click;
+            interceptKeyToolStripMenuItem.Click += interceptKeyToolStripMenuItem_Click;
+            interceptAltToolStripMenuItem.Click += interceptAltToolStripMenuItem_Click;
+            sendKeyAfterToolStripMenuItem.Click += sendKeyAfterToolStripMenuItem_Click;
+            interceptMouseToolStripMenuItem.Click += interceptMouseToolStripMenuItem_Click;
+            settingsToolStripMenuItem.Click += settingsToolStripMenuItem_Click;
+            exitToolStripMenuItem.Click += exitToolStripMenuItem_Click;
+            MainPanel.AutoScroll = true;
+
+            // The pages are created at start: the hooks read the Hook Settings page and the
+            // clipboard monitor writes to the Diagnostics page while the window is hidden.
+            _clientsConfiguration = new ClientsConfigurationControl();
+            _clipboardControl = new ClipboardControl();
+            _loggerSettings = new LoggerSettingsControl();
+            _diagnostics = new DiagnosticsControl { connectedClientList = new List<diagClientConfig>() };
+            _updateSettings = new UpdateSettingsControl();
+            _aboutControl = new AboutControl();
+            _aboutBox = new AboutBox();
+            _aboutBox.loglevelAbout_changed += _loggerSettings.Logger_loglevelchanged_Handler;
+            _loggerSettings.loglevelLogger_changed += _aboutBox.AboutBox_loglevelchanged_Handler;
+            _clipboardControl.onEnableMonitorButton_Click += (s, e) => RegisterClipboardViewer();
+            _clipboardControl.onDisableMonitorButton_Click += (s, e) => UnregisterClipboardViewer();
+            showPage(_clientsConfiguration);
+
+            myClipMonitor3 = new clipMonitor3(this);
+            myClipMonitor3.runSendTextWorker += (s, e) => sendTextWorker.RunWorkerAsync(e.intvalue);
+            RegisterClipboardViewer();
+
+            server.connectedclient_server += (s, e) => OnUiThread(() => clientConnected(e.ConnectedClientIdValue));
+            server.disconnectedclient_server += (s, e) => OnUiThread(() => clientDisconnected(e.DisconnectedCliendIdValue));
+            server.MakeCallSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.MAKE_CALL));
+            server.ClearConnectionSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.CLEAR_CONNECTION));
+            server.DeflectCallSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.DEFLECT_CALL));
+            server.HoldCallSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.HOLD_CALL));
+            server.AnswerCallSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.ANSWER_CALL));
+            server.RetrieveCallSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.RETRIEVE_CALL));
+            server.TransferCallSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.TRANSFER_CALL));
+            server.CancelActionSet_Server += (s, e) => OnUiThread(() => actionSet(e.ConnectedClientIdValue, ActionIdentifier.CANCEL));
+            server.MakeCallDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.MAKE_CALL));
+            server.ClearConnectionDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.CLEAR_CONNECTION));
+            server.DeflectCallDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.DEFLECT_CALL));
+            server.HoldCallDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.HOLD_CALL));
+            server.AnswerCallDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.ANSWER_CALL));
+            server.RetrieveCallDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.RETRIEVE_CALL));
+            server.TransferCallDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.TRANSFER_CALL));
+            server.CancelActionDelete_Server += (s, e) => OnUiThread(() => actionDeleted(e.ConnectedClientIdValue, ActionIdentifier.CANCEL));
+            server.HotKeyMonitorStatus_Server += (s, e) => OnUiThread(() => findClientCombination(e.ConnectedCliendIdValue)?.setHotKeyMonitor(e.hotkeymonitorstatus));
+            server.ServerUrlSet_Server += (s, e) => OnUiThread(() => _updateSettings.updatetheNextGenIpAddressLabel(e.server_url_string));
+            server.Run();
+
+            keyboardListener.KeyDown += HookManager_KeyDown;
+            keyboardListener.KeyUp += HookManager_KeyUp;
+            mouseListener.MouseDownExt += HookManager_MouseDown;
+            keyboardListener.Enabled = true;
+            mouseListener.Enabled = true;
+        }
+
+        protected override void SetVisibleCore(bool value)
+        {
+            if (!mAllowVisible)
+            {
+                value = false;
+                if (!IsHandleCreated)
+                {
+                    CreateHandle();
+                }
+            }
+            base.SetVisibleCore(value);
+        }
+
+        private void FormWithTreeControl_Load(object sender, EventArgs e)
+        {
+            SiAuto.Main.LogBool("FormWithTreeControl_Load mLoadFired", mLoadFired);
+        }
+
+        private void FormWithTreeControl_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (!mAllowClose)
+            {
+                e.Cancel = true;
+                Hide();
+                return;
+            }
+            keyboardListener.Enabled = false;
+            mouseListener.Enabled = false;
+            mynotifyicon.Visible = false;
+        }
+
+        private void myTreeView_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            switch (e.Node.Name)
+            {
+                case "HookSettings": showPage(_clientsConfiguration); break;
+                case "ClientsConfiguration": showPage(clientcombusercontrols2.ToArray()); break;
+                case "Clipboard": showPage(_clipboardControl); break;
+                case "LoggerSettings": showPage(_loggerSettings); break;
+                case "Diagnostics": showPage(_diagnostics); break;
+                case "UpdateSettings": showPage(_updateSettings); break;
+                case "About": showPage(_aboutControl); break;
+            }
+        }
+
+        /// <summary>
+        /// Shows the given controls in the main panel, one below the other.
+        /// </summary>
+        private void showPage(params Control[] pages)
+        {
+            MainPanel.Controls.Clear();
+            int top = 0;
+            foreach (Control page in pages)
+            {
+                page.Location = new Point(0, top);
+                top += page.Height;
+                MainPanel.Controls.Add(page);
+            }
+        }
+
+        private void OnUiThread(Action action)
+        {
+            BeginInvoke(action);
+        }
+
+        public static List<client> getClientList()
+        {
+            return ClientList;
+        }
+
+        public static int getConnectedClients()
+        {
+            return ClientList.Count;
+        }
+
+        public static void removeClientFromClientList(int id)
+        {
+            ClientList.RemoveAll(c => c.getClientID() == id);
+        }
+
+        private ClientCombinations2 findClientCombination(int clientId)
+        {
+            return clientcombusercontrols2.Find(c => c.getClientId() == clientId);
+        }
+
+        private void clientConnected(int clientId)
+        {
+            var combinations = new ClientCombinations2();
+            combinations.setClientId(clientId);
+            clientcombusercontrols2.Add(combinations);
+            refreshClientPages();
+        }
+
+        private void clientDisconnected(int clientId)
+        {
+            ClientCombinations2 combinations = findClientCombination(clientId);
+            if (combinations != null)
+            {
+                clientcombusercontrols2.Remove(combinations);
+                MainPanel.Controls.Remove(combinations);
+                combinations.Dispose();
+            }
+            refreshClientPages();
+        }
+
+        private void actionSet(int clientId, ActionIdentifier action)
+        {
+            client owner = ClientList.Find(c => c.getClientID() == clientId);
+            ClientCombinations2 combinations = findClientCombination(clientId);
+            if (owner != null && combinations != null)
+            {
+                ButtonConfiguration b = owner.getMyButtonConfigurationArray()[(int)action];
+                combinations.setAction(true, (int)action, b.GetKey1(), b.GetKey2(), b.GetKey3(), b.GetKeyCombinationNumber(), b.getMouseEvent());
+            }
+            refreshClientPages();
+        }
+
+        private void actionDeleted(int clientId, ActionIdentifier action)
+        {
+            findClientCombination(clientId)?.removeAction((int)action);
+            refreshClientPages();
+        }
+
+        /// <summary>
+        /// Shows the connected clients, with their Make Call combinations, on the Diagnostics page
+        /// and, when it is open, on the Clients Configuration page.
+        /// </summary>
+        private void refreshClientPages()
+        {
+            _diagnostics.connectedClientList = ClientList.Select(c => c.getMyButtonConfigurationArray()[0])
+                .Select(b => new diagClientConfig(b.GetKey1(), b.GetKey2(), b.GetKey3(), b.GetKeyCombinationNumber(), b.getMouseEvent())).ToList();
+            _diagnostics.setconnectedClientsLabel(getConnectedClients().ToString());
+            if (myTreeView.SelectedNode != null && myTreeView.SelectedNode.Name == "ClientsConfiguration")
+            {
+                showPage(clientcombusercontrols2.ToArray());
+            }
+        }
+
+        private bool isKey1Down()
+        {
+            return isKey1down;
+        }
+
+        private bool isKey2Down()
+        {
+            return isKey2down;
+        }
+
+        private void SetKey1Down(bool value)
+        {
+            isKey1down = value;
+        }
+
+        private void SetKey2Down(bool value)
+        {
+            isKey2down = value;
+        }
+
+        private void SetKey3Down(bool value)
+        {
+            isKey3down = value;
+        }
+
+        private void SetLeftMouseDown(bool value)
+        {
+            leftMouseDown = value;
+        }
+
+        private void SetRightMouseDown(bool value)
+        {
+            rightMouseDown = value;
+        }
+
+        private void SetMiddleMouseDown(bool value)
+        {
+            middleMouseDown = value;
+        }
+
+        /// <summary>
+        /// A released key is no longer held: its flag is cleared for every slot it fills.
+        /// </summary>
+        public void HookManager_KeyUp(object sender, KeyEventArgs e)
+        {
+            int key = Convert.ToInt32(e.KeyCode);
+            foreach (client c in ClientList)
+            {
+                foreach (ButtonConfiguration b in c.getMyButtonConfigurationArray())
+                {
+                    if (key == b.GetKey1() || key == b.GetKey1Inverted(b.GetKey1())) SetKey1Down(false);
+                    if (key == b.GetKey2() || key == b.GetKey2Inverted(b.GetKey2())) SetKey2Down(false);
+                    if (key == b.GetKey3() || key == b.GetKey3Inverted(b.GetKey3())) SetKey3Down(false);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Registers the window to be told of every clipboard change: as a clipboard format
+        /// listener where the system has one, else in the clipboard viewer chain.
+        /// </summary>
+        private void RegisterClipboardViewer()
+        {
+            if (!clipboardViewerRegistered)
+            {
+                if (HelperFunctions.IsVista())
+                {
+                    clipboardViewerRegistered = NativeMethods.AddClipboardFormatListener(Handle);
+                }
+                else
+                {
+                    _firstUse = false;
+                    _ClipboardViewerNext = NativeMethods.SetClipboardViewer(Handle);
+                    clipboardViewerRegistered = true;
+                }
+            }
+            SiAuto.Main.LogBool("RegisterClipboardViewer", clipboardViewerRegistered);
+            _clipboardControl.isMonitorRegisteredEvent_Handler(this, new MonitorRegisteredArgs(clipboardViewerRegistered));
+        }
+
+        /// <summary>
+        /// Leaves the clipboard listeners; a second call does nothing.
+        /// </summary>
+        private void UnregisterClipboardViewer()
+        {
+            if (clipboardViewerRegistered)
+            {
+                if (HelperFunctions.IsVista())
+                {
+                    NativeMethods.RemoveClipboardFormatListener(Handle);
+                }
+                else
+                {
+                    NativeMethods.ChangeClipboardChain(Handle, _ClipboardViewerNext);
+                    _ClipboardViewerNext = IntPtr.Zero;
+                }
+                clipboardViewerRegistered = false;
+            }
+            SiAuto.Main.LogBool("RegisterClipboardViewer", clipboardViewerRegistered);
+            if (_clipboardControl != null && !_clipboardControl.IsDisposed)
+            {
+                _clipboardControl.isMonitorRegisteredEvent_Handler(this, new MonitorRegisteredArgs(false));
+            }
+        }
+
+        /// <summary>
+        /// Clears the pending capture when the simulated copy brought no clipboard change in time.
+        /// </summary>
+        private void OnTimedEvent(object state)
+        {
+            SendInputNotFired();
+        }
+
+        public string getClipboardCapture()
+        {
+            return clipboardCapture;
+        }
+
+        public void setClipboardCapture(string value)
+        {
+            clipboardCapture = value;
+        }
         
         private void InitializeComponent()
         {

@@ -15,7 +15,7 @@ namespace DesktopDialing
 	{
 		TcpListener tcplistener;
 		Thread listenThread;
-		const int TcpPort = 59230;  //This is the port the Client programs will tell the user to use.  
+		internal const int TcpPort = 59230;  //This is the port the Client programs will tell the user to use.  
 		const int MessageLength = 5000;
 
 		/// <summary>
