@@ -57,7 +57,7 @@ namespace DesktopDialing
         private bool mAllowVisible;
         private bool mAllowClose;
         private bool mLoadFired;
-        private string LastValidText;
+        private string LastValidText = DesktopDialing.Properties.Settings.Default.KeyAfterDelay.ToString();
 
         private readonly Server server = new Server();
         private readonly KeyboardHookListener keyboardListener = new KeyboardHookListener(new GlobalHooker());
