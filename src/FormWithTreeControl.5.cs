@@ -52,8 +52,8 @@ namespace DesktopDialing
         private System.ComponentModel.BackgroundWorker SendKeyAfterWorker2;
         private System.ComponentModel.BackgroundWorker sendCommandWorker;
 
-        // The window stays hidden until Settings... is clicked, and closing it only hides it until
-        // Exit sets mAllowClose.
+        // The window stays hidden until Settings... is clicked, and the user's closing it only hides
+        // it until Exit sets mAllowClose.
         private bool mAllowVisible;
         private bool mAllowClose;
         private bool mLoadFired;
@@ -172,7 +172,7 @@ namespace DesktopDialing
 
         private void FormWithTreeControl_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (!mAllowClose)
+            if (!mAllowClose && e.CloseReason == CloseReason.UserClosing)
             {
                 e.Cancel = true;
                 Hide();

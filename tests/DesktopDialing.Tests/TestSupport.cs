@@ -91,6 +91,7 @@ namespace DesktopDialing.Tests
 
         public ApiClient(int port = App.Port)
         {
+            Assert.NotNull(App.Form);
             tcp = new TcpClient("127.0.0.1", port);
             stream = tcp.GetStream();
             stream.ReadTimeout = 3000;

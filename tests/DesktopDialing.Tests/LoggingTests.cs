@@ -1,0 +1,52 @@
+using System.IO;
+using Gurock.SmartInspect;
+using Xunit;
+
+namespace DesktopDialing.Tests
+{
+    public class LoggingTests
+    {
+        /// <summary>
+        /// Program's start-up reads the logging settings and logs to log.sil in the saved folder;
+        /// calls below the level are dropped, and a higher level set later drops more.
+        /// </summary>
+        [Fact]
+        public void StartUpLogsToTheSavedFolderAtTheSavedLevel()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "dd-log-" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "log.sil");
+            try
+            {
+                Program.setEnableLog(true);
+                Program.setLogLocal(true);
+                Program.setLogPath(folder);
+                Program.setDefaultLogLevel("Message");
+                Program.setLogLevel("Message");
+                typeof(Program).GetMethod("InitLogging", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+
+                SiAuto.Main.LogMessage("message {0}", 1);
+                SiAuto.Main.LogString(Level.Debug, "debug", "hidden");
+                string text = File.ReadAllText(file);
+                Assert.Contains("message 1", text);
+                Assert.DoesNotContain("hidden", text);
+
+                Program.setLogLevel("Error");
+                Program.EnableDisableSiAuto(true);
+                SiAuto.Main.LogMessage("dropped");
+                SiAuto.Main.LogException(new System.Exception("kept"));
+                text = File.ReadAllText(file);
+                Assert.DoesNotContain("dropped", text);
+                Assert.Contains("kept", text);
+            }
+            finally
+            {
+                Program.setEnableLog(false);
+                Program.setLogPath(string.Empty);
+                Program.setLogLevel("Message");
+                Program.EnableDisableSiAuto(false);
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
