@@ -388,8 +388,9 @@ namespace DesktopDialing
                 }
                 clipboardViewerRegistered = false;
             }
-            SiAuto.Main.LogBool("RegisterClipboardViewer", clipboardViewerRegistered);
-            if (_clipboardControl != null && !_clipboardControl.IsDisposed)
+            SiAuto.Main.LogBool("UnregisterClipboardViewer", !clipboardViewerRegistered);
+            // Dispose unregisters too, when the Clipboard page may be gone already.
+            if (!_clipboardControl.IsDisposed)
             {
                 _clipboardControl.isMonitorRegisteredEvent_Handler(this, new MonitorRegisteredArgs(false));
             }

@@ -1,4 +1,7 @@
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DesktopDialing.Gui_Forms;
 using Gurock.SmartInspect;
 using Xunit;
 
@@ -6,6 +9,11 @@ namespace DesktopDialing.Tests
 {
     public class LoggingTests
     {
+        static ComboBox Combo(object owner)
+        {
+            return (ComboBox)owner.GetType().GetField("LogLevelComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
         /// <summary>
         /// Program's start-up reads the logging settings and logs to log.sil in the saved folder;
         /// calls below the level are dropped, and a higher level set later drops more.
@@ -23,7 +31,7 @@ namespace DesktopDialing.Tests
                 Program.setLogPath(folder);
                 Program.setDefaultLogLevel("Message");
                 Program.setLogLevel("Message");
-                typeof(Program).GetMethod("InitLogging", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).Invoke(null, null);
+                typeof(Program).GetMethod("InitLogging", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
 
                 SiAuto.Main.LogMessage("message {0}", 1);
                 SiAuto.Main.LogString(Level.Debug, "debug", "hidden");
@@ -31,8 +39,11 @@ namespace DesktopDialing.Tests
                 Assert.Contains("message 1", text);
                 Assert.DoesNotContain("hidden", text);
 
-                Program.setLogLevel("Error");
-                Program.EnableDisableSiAuto(true);
+                // The Logger Settings page changes the level, and the About box follows it.
+                var page = App.Field<LoggerSettingsControl>("_loggerSettings");
+                var about = App.Field<AboutBox>("_aboutBox");
+                App.OnUi(() => Combo(page).SelectedItem = "Error");
+                Assert.Equal("Error", App.OnUi(() => Combo(about).SelectedItem));
                 SiAuto.Main.LogMessage("dropped");
                 SiAuto.Main.LogException(new System.Exception("kept"));
                 text = File.ReadAllText(file);
