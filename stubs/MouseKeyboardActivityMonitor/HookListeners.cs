@@ -2,8 +2,10 @@
 // no package registry serves. Windows' low-level hooks do not exist here: a background thread
 // polls the whole X display's key map and pointer buttons every few milliseconds and raises the
 // events on the UI thread (the SynchronizationContext current when Enabled was set) for each key
-// or button that went down or up. Polling cannot swallow input, so Handled is kept for the
-// program's code but has no effect. Only the members Desktop Dialing calls.
+// that went down or up and each mouse button that went down. As under Windows, whose hooks run
+// before the key state changes, InputDeviceState.IsKeyDown does not count a key or button while
+// its down event is handled. Polling cannot swallow input, so Handled is kept for the program's
+// code but has no effect. Only the members Desktop Dialing calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
