@@ -388,7 +388,7 @@ namespace DesktopDialing
                 }
                 clipboardViewerRegistered = false;
             }
-            SiAuto.Main.LogBool("UnregisterClipboardViewer", !clipboardViewerRegistered);
+            SiAuto.Main.LogBool("UnregisterClipboardViewer: still registered", clipboardViewerRegistered);
             // Dispose unregisters too, when the Clipboard page may be gone already.
             if (!_clipboardControl.IsDisposed)
             {
