@@ -4,7 +4,7 @@
 // events on the UI thread (the SynchronizationContext current when Enabled was set) for each key
 // that went down or up and each mouse button that went down. As under Windows, whose hooks run
 // before the key state changes, InputDeviceState.IsKeyDown does not count a key or button while
-// its down event is handled. Polling cannot swallow input, so Handled is kept for the program's
+// its own down handler runs. Polling cannot swallow input, so Handled is kept for the program's
 // code but has no effect. Only the members Desktop Dialing calls.
 using System;
 using System.Collections.Generic;
@@ -112,10 +112,9 @@ namespace MouseKeyboardActivityMonitor
                     Raise(() => KeyUp?.Invoke(this, args));
                     continue;
                 }
-                lock (X11.Delivering)
-                    X11.Delivering.Add(vk);
                 Raise(() =>
                 {
+                    lock (X11.Delivering) X11.Delivering.Add(vk);
                     try { KeyDown?.Invoke(this, args); }
                     finally { lock (X11.Delivering) X11.Delivering.Remove(vk); }
                 });
@@ -152,10 +151,9 @@ namespace MouseKeyboardActivityMonitor
                 int x, y;
                 X11.Pointer(dpy, out x, out y);
                 var args = new MouseEventExtArgs(button.Item2, 1, x, y, 0);
-                lock (X11.Delivering)
-                    X11.Delivering.Add(button.Item3);
                 Raise(() =>
                 {
+                    lock (X11.Delivering) X11.Delivering.Add(button.Item3);
                     try
                     {
                         MouseDown?.Invoke(this, args);

@@ -61,10 +61,25 @@ namespace WindowsInput
         static IntPtr display;
 
         /// <summary>
-        /// Keys whose key-down hook event is being handled. As with Windows' low-level hooks, which
+        /// Keys whose key-down hook handler is running. As with Windows' low-level hooks, which
         /// run before the key state changes, IsKeyDown does not count them yet.
         /// </summary>
         internal static readonly HashSet<int> Delivering = new HashSet<int>();
+
+        /// <summary>The other keys of a standard keyboard: VK code and keysym.</summary>
+        static readonly int[][] OtherKeys =
+        {
+            new[] { 0x08, 0xFF08 }, new[] { 0x09, 0xFF09 }, new[] { 0x0D, 0xFF0D }, new[] { 0x13, 0xFF13 }, // Backspace, Tab, Enter, Pause
+            new[] { 0x14, 0xFFE5 }, new[] { 0x20, 0x0020 }, new[] { 0x21, 0xFF55 }, new[] { 0x22, 0xFF56 }, // Caps Lock, Space, Page Up/Down
+            new[] { 0x23, 0xFF57 }, new[] { 0x24, 0xFF50 }, new[] { 0x25, 0xFF51 }, new[] { 0x26, 0xFF52 }, // End, Home, Left, Up
+            new[] { 0x27, 0xFF53 }, new[] { 0x28, 0xFF54 }, new[] { 0x2C, 0xFF61 }, new[] { 0x2D, 0xFF63 }, // Right, Down, Print Screen, Insert
+            new[] { 0x2E, 0xFFFF }, new[] { 0x5B, 0xFFEB }, new[] { 0x5C, 0xFFEC }, new[] { 0x5D, 0xFF67 }, // Delete, left/right Windows, Menu
+            new[] { 0x6A, 0xFFAA }, new[] { 0x6B, 0xFFAB }, new[] { 0x6D, 0xFFAD }, new[] { 0x6E, 0xFFAE }, // numpad * + - .
+            new[] { 0x6F, 0xFFAF }, new[] { 0x90, 0xFF7F }, new[] { 0x91, 0xFF14 },                         // numpad /, Num Lock, Scroll Lock
+            new[] { 0xBA, 0x003B }, new[] { 0xBB, 0x003D }, new[] { 0xBC, 0x002C }, new[] { 0xBD, 0x002D }, // ; = , -
+            new[] { 0xBE, 0x002E }, new[] { 0xBF, 0x002F }, new[] { 0xC0, 0x0060 }, new[] { 0xDB, 0x005B }, // . / ` [
+            new[] { 0xDC, 0x005C }, new[] { 0xDD, 0x005D }, new[] { 0xDE, 0x0027 },                         // \ ] '
+        };
 
         /// <summary>VK code to keysym; the left and right modifiers come before the plain ones.</summary>
         internal static readonly Dictionary<int, int> Keysyms = BuildKeysyms();
@@ -79,6 +94,8 @@ namespace WindowsInput
             for (int c = 0x30; c <= 0x39; c++) map[c] = c;          // digits
             for (int c = 0x41; c <= 0x5A; c++) map[c] = c + 0x20;   // letters, as lower-case keysyms
             for (int f = 0; f < 24; f++) map[0x70 + f] = 0xFFBE + f; // F1..F24
+            for (int n = 0; n <= 9; n++) map[0x60 + n] = 0xFFB0 + n;  // numpad 0..9
+            foreach (var pair in OtherKeys) map[pair[0]] = pair[1];
             return map;
         }
 

@@ -84,5 +84,35 @@ namespace DesktopDialing.Tests
                 }
             }
         }
+
+        /// <summary>Two-key combinations take any key of a standard keyboard, not only F-keys.</summary>
+        [Fact]
+        public void DesktopCombinationsTakeKeysBesideTheFunctionKeys()
+        {
+            var keyboard = new InputSimulator().Keyboard;
+            using (var client = new ApiClient())
+            {
+                Assert.Equal(new byte[] { 0x1D }, client.Request("1C 02 01 3E 00 20")); // Hold = left Ctrl + Space
+                Assert.Equal(new byte[] { 0x23 }, client.Request("22 02 01 3E 00 2D")); // Answer = left Ctrl + Insert
+                Assert.Equal(new byte[] { 0x03 }, client.Request("02"));
+                try
+                {
+                    keyboard.KeyDown(VirtualKeyCode.LCONTROL);
+                    Thread.Sleep(100);
+                    foreach (var key in new[] { Keys.Space, Keys.Insert })
+                    {
+                        keyboard.KeyDown((VirtualKeyCode)key);
+                        Assert.Equal(new byte[] { key == Keys.Space ? (byte)0x20 : (byte)0x26 }, client.Receive());
+                        keyboard.KeyUp((VirtualKeyCode)key);
+                        Thread.Sleep(100);
+                    }
+                }
+                finally
+                {
+                    keyboard.KeyUp(VirtualKeyCode.LCONTROL);
+                    Thread.Sleep(100);
+                }
+            }
+        }
     }
 }
