@@ -191,7 +191,7 @@ namespace DesktopDialing
                 case "ClientsConfiguration": showPage(clientcombusercontrols2.ToArray()); break;
                 case "Clipboard": showPage(_clipboardControl); break;
                 case "LoggerSettings": showPage(_loggerSettings); break;
-                case "Diagnostics": showPage(_diagnostics); break;
+                case "Diagnostics": refreshClientPages(); showPage(_diagnostics); break;
                 case "UpdateSettings": showPage(_updateSettings); break;
                 case "About": showPage(_aboutControl); break;
             }

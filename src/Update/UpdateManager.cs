@@ -185,12 +185,25 @@ namespace DesktopDialing.Update
 
         public void DisplayInfo()
         {
-            UpdateSettings(page => page.setUpdateStatusLabel("You are already using the latest Desktop Dialing version", Color.Green));
+            Display("You are already using the latest Desktop Dialing version", Color.Green, MessageBoxIcon.Information);
         }
 
         public void DisplayError()
         {
-            UpdateSettings(page => page.setUpdateStatusLabel("The check for updates failed", Color.Red));
+            Display("The check for updates failed", Color.Red, MessageBoxIcon.Error);
+        }
+
+        /// <summary>
+        /// Shows the result on the Update Settings page and, for a check the user started from the
+        /// tray menu, in a message box as well.
+        /// </summary>
+        private void Display(string text, Color color, MessageBoxIcon icon)
+        {
+            UpdateSettings(page => page.setUpdateStatusLabel(text, color));
+            if (isManualUpdate)
+            {
+                MessageBox.Show(text, "Check For Updates", MessageBoxButtons.OK, icon);
+            }
         }
 
         private void UpdateSettings(Action<Gui_Forms.UpdateSettingsControl> change)

@@ -139,16 +139,13 @@ static void post(Display *dpy, Window window, long msg)
     XFlush(dpy);
 }
 
-static void *listen_clipboard(void *unused)
+/* The listener has its own display connection, which watches the CLIPBOARD owner from the
+   moment the listener is added, as Windows does. */
+static void *listen_clipboard(void *connection)
 {
-    (void)unused;
-    Display *dpy = XOpenDisplay(NULL);
-    int event_base, error_base;
-    if (!dpy || !XFixesQueryExtension(dpy, &event_base, &error_base))
-        return NULL;
-    XFixesSelectSelectionInput(dpy, DefaultRootWindow(dpy), XInternAtom(dpy, "CLIPBOARD", False),
-                               XFixesSetSelectionOwnerNotifyMask);
-    XFlush(dpy);
+    Display *dpy = connection;
+    int event_base = 0, error_base;
+    XFixesQueryExtension(dpy, &event_base, &error_base);
     while (listening) {
         while (XPending(dpy)) {
             XEvent event;
@@ -166,13 +163,24 @@ static void *listen_clipboard(void *unused)
 
 static int start_listener(Window window, long msg)
 {
+    int event_base, error_base;
     if (listening)
         return 0;
+    Display *dpy = XOpenDisplay(NULL);
+    if (!dpy || !XFixesQueryExtension(dpy, &event_base, &error_base)) {
+        if (dpy)
+            XCloseDisplay(dpy);
+        return 0;
+    }
+    XFixesSelectSelectionInput(dpy, DefaultRootWindow(dpy), XInternAtom(dpy, "CLIPBOARD", False),
+                               XFixesSetSelectionOwnerNotifyMask);
+    XSync(dpy, False);
     listener_window = window;
     listener_message = msg;
     listening = 1;
-    if (pthread_create(&listener, NULL, listen_clipboard, NULL) != 0) {
+    if (pthread_create(&listener, NULL, listen_clipboard, dpy) != 0) {
         listening = 0;
+        XCloseDisplay(dpy);
         return 0;
     }
     return 1;

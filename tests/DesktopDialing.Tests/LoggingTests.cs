@@ -39,9 +39,12 @@ namespace DesktopDialing.Tests
                 Assert.Contains("message 1", text);
                 Assert.DoesNotContain("hidden", text);
 
-                // The Logger Settings page changes the level, and the About box follows it.
+                // The About box's choice reaches the Logger Settings page; the page's choice
+                // reaches the About box.
                 var page = App.Field<LoggerSettingsControl>("_loggerSettings");
                 var about = App.Field<AboutBox>("_aboutBox");
+                App.OnUi(() => Combo(about).SelectedItem = "Warning");
+                Assert.Equal("Warning", App.OnUi(() => Combo(page).SelectedItem));
                 App.OnUi(() => Combo(page).SelectedItem = "Error");
                 Assert.Equal("Error", App.OnUi(() => Combo(about).SelectedItem));
                 SiAuto.Main.LogMessage("dropped");

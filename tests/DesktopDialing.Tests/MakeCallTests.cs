@@ -1,6 +1,6 @@
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using DesktopDialing.Gui_Forms;
 using DesktopDialing.Win32;
 using Xunit;
 
@@ -8,10 +8,6 @@ namespace DesktopDialing.Tests
 {
     public class MakeCallTests
     {
-        [DllImport("libX11.so.6")] static extern System.IntPtr XOpenDisplay(string name);
-        [DllImport("libX11.so.6")] static extern int XSetInputFocus(System.IntPtr display, System.IntPtr window, int revert, System.IntPtr time);
-        [DllImport("libX11.so.6")] static extern int XFlush(System.IntPtr display);
-
         static void Copy(string text)
         {
             App.OnUi(() => Clipboard.SetText(text));
@@ -63,19 +59,77 @@ namespace DesktopDialing.Tests
             });
             try
             {
-                // There is no window manager to activate the window: it is given the focus directly.
-                System.IntPtr display = XOpenDisplay(null);
-                System.IntPtr handle = App.OnUi(() => window.Handle);
-                Assert.True(App.WaitFor(() =>
-                {
-                    XSetInputFocus(display, handle, 2, System.IntPtr.Zero);
-                    XFlush(display);
-                    return !NativeMethods.IsOnDesktop();
-                }));
+                Assert.True(App.Focus(window));
             }
             finally
             {
                 App.OnUi(() => window.Close());
+            }
+        }
+
+        /// <summary>
+        /// With Intercept Key and Send Key After on, Make Call's key reaches the focused window after
+        /// the text is sent; with Send Key After off it does not.
+        /// </summary>
+        [Fact]
+        public void SendKeyAfterPressesTheHotkeyInTheFocusedWindow()
+        {
+            var page = App.Field<ClientsConfigurationControl>("_clientsConfiguration");
+            int presses = 0;
+            var window = App.OnUi(() =>
+            {
+                var form = new Form { Text = "Other program", KeyPreview = true };
+                form.KeyDown += (s, e) => { if (e.KeyCode == Keys.F2) presses++; };
+                form.Show();
+                return form;
+            });
+            try
+            {
+                Assert.True(App.Focus(window));
+                using (var client = new ApiClient())
+                {
+                    Assert.Equal(new byte[] { 0x08 }, client.Request("07 01 01 0D"));
+                    int index = FormWithTreeControl.getClientList().Count - 1;
+                    foreach (bool sendKeyAfter in new[] { true, false })
+                    {
+                        App.OnUi(() => { page.checkBoxInterceptKey.Checked = true; page.checkBoxSendKeyAfter.Checked = sendKeyAfter; presses = 0; });
+                        App.Form.SendInputFired(index);
+                        Copy("0123456");
+                        Assert.NotNull(client.Receive());
+                        Assert.Equal(sendKeyAfter, App.WaitFor(() => presses == 1, 1000));
+                        Assert.True(App.WaitFor(() => !App.Form.stopHooksTemporarily));
+                    }
+                }
+            }
+            finally
+            {
+                App.OnUi(() => { page.checkBoxInterceptKey.Checked = false; page.checkBoxSendKeyAfter.Checked = false; window.Close(); });
+            }
+        }
+
+        /// <summary>Disable Clipboard Monitor on the Clipboard page stops Make Call; Enable brings it back.</summary>
+        [Fact]
+        public void ClipboardPageStopsAndRestartsTheCapture()
+        {
+            var page = App.Field<ClipboardControl>("_clipboardControl");
+            using (var client = new ApiClient())
+            {
+                Assert.Equal(new byte[] { 0x08 }, client.Request("07 01 01 0D"));
+                int index = FormWithTreeControl.getClientList().Count - 1;
+                try
+                {
+                    App.Click(page, "DisableMonitorButton_Click");
+                    App.Form.SendInputFired(index);
+                    Copy("0123456");
+                    Assert.Null(client.Receive(1000));
+                }
+                finally
+                {
+                    App.Click(page, "EnableMonitorButton_Click");
+                }
+                App.Form.SendInputFired(index);
+                Copy("789");
+                Assert.Equal(new byte[] { 0x0B }.Concat(System.Text.Encoding.UTF8.GetBytes("789")), client.Receive());
             }
         }
     }

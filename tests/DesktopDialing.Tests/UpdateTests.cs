@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Threading;
 using DesktopDialing.Properties;
 using DesktopDialing.Update;
@@ -41,6 +42,38 @@ namespace DesktopDialing.Tests
             Settings.Default.NextGenIpAddress = string.Empty;
             Assert.False(result.Success);
             Assert.NotNull(result.Error);
+        }
+
+        /// <summary>Check For Updates in the tray menu tells the user the result in a message box.</summary>
+        [Fact]
+        public void TrayCheckShowsItsResult()
+        {
+            using (new UpdateServer("version.txt", "1.0.0.0\nDesktopDialingSetup.exe\n"))
+            {
+                App.Call("checkForUpdatesToolStripMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("You are already using the latest Desktop Dialing version", App.CloseMessageBox());
+            }
+            App.Call("checkForUpdatesToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal("The check for updates failed", App.CloseMessageBox());
+            Program.Update.isManualUpdate = false;
+        }
+
+        /// <summary>A newer version is offered, and Download puts its installer in place and opens the ready window.</summary>
+        [Fact]
+        public void NewerVersionIsDownloadedToTheInstallerPath()
+        {
+            string installer = Path.Combine(Path.GetTempPath(), "DesktopDialingSetup.exe");
+            File.Delete(installer);
+            using (new UpdateServer("version.txt", "9.0.0.0\nDesktopDialingSetup.exe\n", "DesktopDialingSetup.exe", "installer"))
+            {
+                App.OnUi(() => Program.Update.CheckForUpdate());
+                App.Click(App.Window<UpdateNotificationForm>(), "downloadInstallbutton_Click");
+                var ready = App.Window<UpdateReadyForm>();
+                Assert.NotNull(ready);
+                Assert.Equal("installer", File.ReadAllText(installer));
+                App.OnUi(() => ready.Close());
+            }
+            Assert.True(App.WaitFor(() => !Program.Update.UpdateDialogShown));
         }
     }
 }
