@@ -25,6 +25,7 @@ static volatile int listening;
 static pthread_t listener;
 static Window listener_window;
 static long listener_message;
+static int listener_event_base;
 
 static Display *open_display(void)
 {
@@ -144,13 +145,11 @@ static void post(Display *dpy, Window window, long msg)
 static void *listen_clipboard(void *connection)
 {
     Display *dpy = connection;
-    int event_base = 0, error_base;
-    XFixesQueryExtension(dpy, &event_base, &error_base);
     while (listening) {
         while (XPending(dpy)) {
             XEvent event;
             XNextEvent(dpy, &event);
-            if (event.type == event_base + XFixesSelectionNotify && listening) {
+            if (event.type == listener_event_base + XFixesSelectionNotify && listening) {
                 sequence++;
                 post(dpy, listener_window, listener_message);
             }
@@ -163,11 +162,11 @@ static void *listen_clipboard(void *connection)
 
 static int start_listener(Window window, long msg)
 {
-    int event_base, error_base;
+    int error_base;
     if (listening)
         return 0;
     Display *dpy = XOpenDisplay(NULL);
-    if (!dpy || !XFixesQueryExtension(dpy, &event_base, &error_base)) {
+    if (!dpy || !XFixesQueryExtension(dpy, &listener_event_base, &error_base)) {
         if (dpy)
             XCloseDisplay(dpy);
         return 0;

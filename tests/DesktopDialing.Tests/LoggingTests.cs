@@ -11,7 +11,7 @@ namespace DesktopDialing.Tests
     {
         static ComboBox Combo(object owner)
         {
-            return (ComboBox)owner.GetType().GetField("LogLevelComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+            return App.Field<ComboBox>(owner, "LogLevelComboBox");
         }
 
         /// <summary>

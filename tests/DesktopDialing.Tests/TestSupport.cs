@@ -69,8 +69,7 @@ namespace DesktopDialing.Tests
         /// <summary>A private member of the form, read on the UI thread.</summary>
         public static T Field<T>(string name)
         {
-            var field = typeof(FormWithTreeControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
-            return OnUi(() => (T)field.GetValue(Form));
+            return Field<T>(Form, name);
         }
 
         public static object Call(string name, params object[] args)
@@ -82,7 +81,7 @@ namespace DesktopDialing.Tests
         /// <summary>A private member of a control or window, read on the UI thread.</summary>
         public static T Field<T>(object owner, string name)
         {
-            var field = owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+            var field = owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static);
             return OnUi(() => (T)field.GetValue(owner));
         }
 
@@ -109,7 +108,7 @@ namespace DesktopDialing.Tests
         {
             Form box = null;
             Assert.True(WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) != null));
-            string text = OnUi(() => (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+            string text = Field<string>(box, "msgbox_text");
             OnUi(() => box.Close());
             return text;
         }
@@ -117,11 +116,11 @@ namespace DesktopDialing.Tests
         [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(string name);
         [DllImport("libX11.so.6")] static extern int XSetInputFocus(IntPtr display, IntPtr window, int revert, IntPtr time);
         [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+        static readonly IntPtr display = XOpenDisplay(null);
 
         /// <summary>There is no window manager to activate a window: it is given the focus directly.</summary>
         public static bool Focus(Form window)
         {
-            IntPtr display = XOpenDisplay(null);
             IntPtr handle = OnUi(() => window.Handle);
             return WaitFor(() =>
             {
