@@ -93,6 +93,9 @@ namespace DesktopDialing
         public FormWithTreeControl()
         {
             InitializeComponent();
+            // Windows' NotifyIcon(IContainer) adds itself to the container, so that Dispose takes the
+            // tray icon down; Mono's does not.
+            components.Add(mynotifyicon);
             aboutToolStripMenuItem.Click += aboutToolStripMenuItem_Click;
             checkForUpdatesToolStripMenuItem.Click += checkForUpdatesToolStripMenuItem_Click;
             checkAtStartupToolStripMenuItem.Click += checkAtStartupToolStripMenuItem_Click;

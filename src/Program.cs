@@ -379,6 +379,9 @@ namespace DesktopDialing
                 Update = new UpdateManager(MainForm);
 
                 Application.Run(MainForm);
+                // Windows disposes the main form when Application.Run returns, and the tray icon with
+                // it; Mono does not, and the icon's finalizer then runs after the display is gone.
+                MainForm.Dispose();
             }
             finally
             {
