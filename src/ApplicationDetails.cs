@@ -71,13 +71,8 @@ namespace DesktopDialing
                     if (assembly != null)
                     {
                         // The compiler consumes AssemblyVersionAttribute rather than emitting it
-                        // as a custom attribute, so this lookup can return none. The property then
-                        // stays empty.
-                        object[] attributes = assembly.GetCustomAttributes(typeof(AssemblyVersionAttribute), false);
-                        if (attributes != null && attributes.Length > 0)
-                        {
-                            productVersion = ((AssemblyVersionAttribute)attributes[0]).Version;
-                        }
+                        // as a custom attribute, so the version is read from the assembly name.
+                        productVersion = assembly.GetName().Version.ToString();
                         if (string.IsNullOrEmpty(productVersion)) { productVersion = string.Empty; }
                     }
                     return productVersion;

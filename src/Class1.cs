@@ -369,7 +369,7 @@ namespace DesktopDialing
                 // The stream and list must exist before the worker thread starts. Otherwise
                 // Process could see them as null.
                 clientstream = tcpClient.GetStream();
-                messageList = new ArrayList();
+                messageList = ArrayList.Synchronized(new ArrayList());
 
                 //setup a new myApiProcess thread, that handles the arrivment of api messages
                 Thread myApiProcessThread = new Thread(new ThreadStart(myApiProcess.Process));

@@ -876,8 +876,8 @@ namespace DesktopDialing
 
                             // The hooks are paused before the key-after combination is replayed,
                             // so the simulated keys cannot retrigger a call.
-                            // SendKeyAfterWorker_RunWorkerCompleted clears the flag only on normal
-                            // completion. After a cancel or an error, it stays set.
+                            // SendKeyAfterWorker_RunWorkerCompleted clears the flag however the
+                            // worker ends.
                             stopHooksTemporarily = true;
                             // RunWorkerAsync throws if SendKeyAfterWorker is still busy from an
                             // earlier run.
@@ -966,7 +966,7 @@ namespace DesktopDialing
             SiAuto.Main.EnterMethod(this, "SendKeyAfterWorker_RunWorkerCompleted");
             try
             {
-                
+                stopHooksTemporarily = false;//start the hotkeys again.
                 if (e.Cancelled)
                 {
                     SiAuto.Main.LogObject(Level.Verbose, "e.Cancelled", e.Cancelled);
@@ -982,7 +982,6 @@ namespace DesktopDialing
                 }
                 else
                 {
-                    stopHooksTemporarily = false;//start the hotkeys again.
                     HasSendKeyAfterRun = true;
                     SiAuto.Main.LogMessage("SENDKEYAFTER: The operation completed NORMALLY.");
 
@@ -1015,9 +1014,8 @@ namespace DesktopDialing
                 {
 
                     // keyCount counts only the configured slots that are neither empty nor a mouse
-                    // event. The switch then replays Key1, Key1+Key2, or Key1+Key2+Key3, always
-                    // taking the slots in order from Key1. With a count of 0, no keys are sent,
-                    // but the result is still 1.
+                    // event. The switch then replays those keys in slot order. With a count of 0,
+                    // no keys are sent, but the result is still 1.
                     int keyCount = 0;
 
                     // Mouse-event slots are excluded from keyCount, because they cannot be
@@ -1048,6 +1046,8 @@ namespace DesktopDialing
                     // The wait uses Settings.Default.KeyAfterDelay in milliseconds and is read
                     // fresh on every run, so a settings change takes effect on the next call.
                     Thread.Sleep(getKeyAfterDelay());
+                    ButtonConfiguration conf = getClientList()[i].getMyButtonConfigurationArray()[0];
+                    int[] keys = new[] { conf.GetKey1(), conf.GetKey2(), conf.GetKey3() }.Where(k => !HelperFunctions.IsKeyEmpty(k) && !HelperFunctions.IsKeyAMouseEvent(k)).ToArray();
 
                     switch (keyCount)
                     {
@@ -1061,12 +1061,12 @@ namespace DesktopDialing
                             // application time to register each event in order.
                             Thread.Sleep(20);
 
-                            simulator1.Keyboard.KeyDown((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1());
+                            simulator1.Keyboard.KeyDown((VirtualKeyCode)keys[0]);
 
 
                             Thread.Sleep(20);
 
-                            simulator1.Keyboard.KeyUp((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1());
+                            simulator1.Keyboard.KeyUp((VirtualKeyCode)keys[0]);
 
                             Thread.Sleep(20);
 
@@ -1081,17 +1081,17 @@ namespace DesktopDialing
 
                             Thread.Sleep(20);
 
-                            simulator2.Keyboard.KeyDown((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1());
+                            simulator2.Keyboard.KeyDown((VirtualKeyCode)keys[0]);
 
                             Thread.Sleep(20);
 
                             // With two keys, Key1 is held as a modifier while Key2 is pressed and
                             // released, and Key1 is released last.
-                            simulator2.Keyboard.KeyPress((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey2());
+                            simulator2.Keyboard.KeyPress((VirtualKeyCode)keys[1]);
 
                             Thread.Sleep(20);
 
-                            simulator2.Keyboard.KeyUp((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1());
+                            simulator2.Keyboard.KeyUp((VirtualKeyCode)keys[0]);
 
                             Thread.Sleep(20);
 
@@ -1135,26 +1135,26 @@ namespace DesktopDialing
 
                             Thread.Sleep(20);
 
-                            simulator3.Keyboard.KeyDown((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1());
+                            simulator3.Keyboard.KeyDown((VirtualKeyCode)keys[0]);
 
 
                             Thread.Sleep(20);
 
                             // With three keys, Key1 and Key2 are held as modifiers around the Key3
                             // press and are released in reverse order.
-                            simulator3.Keyboard.KeyDown((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey2());
+                            simulator3.Keyboard.KeyDown((VirtualKeyCode)keys[1]);
 
                             Thread.Sleep(20);
 
-                            simulator3.Keyboard.KeyPress((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey3());
+                            simulator3.Keyboard.KeyPress((VirtualKeyCode)keys[2]);
 
                             Thread.Sleep(20);
-                            simulator3.Keyboard.KeyUp((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey2());
+                            simulator3.Keyboard.KeyUp((VirtualKeyCode)keys[1]);
 
                             Thread.Sleep(20);
 
 
-                            simulator3.Keyboard.KeyUp((VirtualKeyCode)getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1());
+                            simulator3.Keyboard.KeyUp((VirtualKeyCode)keys[0]);
                             Thread.Sleep(20);
 
 

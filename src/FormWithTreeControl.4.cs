@@ -75,6 +75,8 @@ namespace DesktopDialing
 			SiAuto.Main.EnterMethod(this, "SendKeyAfterWorker2_RunWorkerCompleted");
 			try
 			{
+				// Hooks are re-enabled however the worker ends.
+				stopHooksTemporarily = false;
 				if (e.Cancelled)
 				{
 					SiAuto.Main.LogObject(Level.Verbose, "e.Cancelled", e.Cancelled);
@@ -87,9 +89,6 @@ namespace DesktopDialing
 				}
 				else
 				{
-					// Hooks are only re-enabled after a normal completion. After a cancel or an
-					// error, stopHooksTemporarily keeps its current value.
-					stopHooksTemporarily = false;
 					SiAuto.Main.LogMessage("SENDKEYAFTER2: The operation completed NORMALLY.");
 				}
 			}
@@ -102,9 +101,7 @@ namespace DesktopDialing
 
 		/// <summary>
 		/// Counts the non-empty, non-mouse keys among Key1..Key3 of the client's first button
-		/// configuration and replays them as one chord after the configured delay. The count only
-		/// says how many keys qualify, not which ones, yet each case always replays Key1, then
-		/// Key2, then Key3 in that order.
+		/// configuration and replays them, in slot order, as one chord after the configured delay.
 		/// </summary>
 		private int sendKeyAfterOperation2(BackgroundWorker bw, int clientnumber)
 		{
@@ -147,6 +144,8 @@ namespace DesktopDialing
 					// The delay is applied before the switch, so it is waited out even when no key
 					// qualifies and nothing is sent.
 					Thread.Sleep(getKeyAfterDelay());
+					var conf = getClientList()[cl].getMyButtonConfigurationArray()[0];
+					var keys = new[] { conf.GetKey1(), conf.GetKey2(), conf.GetKey3() }.Where(k => !HelperFunctions.IsKeyEmpty(k) && !HelperFunctions.IsKeyAMouseEvent(k)).ToArray();
 					// A count of zero matches no case, so no input is sent but the method still
 					// returns 1.
 					switch (packettype)
@@ -160,33 +159,33 @@ namespace DesktopDialing
 							// application time to register every key in the chord. A three-key
 							// replay therefore adds about 120 ms on top of the configured delay.
 							Thread.Sleep(20);
-							simulator.Keyboard.KeyDown((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey1());
+							simulator.Keyboard.KeyDown((VirtualKeyCode)keys[0]);
 							Thread.Sleep(20);
-							simulator.Keyboard.KeyUp((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey1());
+							simulator.Keyboard.KeyUp((VirtualKeyCode)keys[0]);
 							Thread.Sleep(20);
 							break;
 						case 2:
 							var simulator2 = new InputSimulator();
 							Thread.Sleep(20);
-							simulator2.Keyboard.KeyDown((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey1());
+							simulator2.Keyboard.KeyDown((VirtualKeyCode)keys[0]);
 							Thread.Sleep(20);
-							simulator2.Keyboard.KeyPress((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey2());
+							simulator2.Keyboard.KeyPress((VirtualKeyCode)keys[1]);
 							Thread.Sleep(20);
-							simulator2.Keyboard.KeyUp((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey1());
+							simulator2.Keyboard.KeyUp((VirtualKeyCode)keys[0]);
 							Thread.Sleep(20);
 							break;
 						case 3:
 							var simulator3 = new InputSimulator();
 							Thread.Sleep(20);
-							simulator3.Keyboard.KeyDown((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey1());
+							simulator3.Keyboard.KeyDown((VirtualKeyCode)keys[0]);
 							Thread.Sleep(20);
-							simulator3.Keyboard.KeyDown((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey2());
+							simulator3.Keyboard.KeyDown((VirtualKeyCode)keys[1]);
 							Thread.Sleep(20);
-							simulator3.Keyboard.KeyPress((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey3());
+							simulator3.Keyboard.KeyPress((VirtualKeyCode)keys[2]);
 							Thread.Sleep(20);
-							simulator3.Keyboard.KeyUp((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey2());
+							simulator3.Keyboard.KeyUp((VirtualKeyCode)keys[1]);
 							Thread.Sleep(20);
-							simulator3.Keyboard.KeyUp((VirtualKeyCode)getClientList()[cl].getMyButtonConfigurationArray()[0].GetKey1());
+							simulator3.Keyboard.KeyUp((VirtualKeyCode)keys[0]);
 							Thread.Sleep(20);
 							break;
 					}

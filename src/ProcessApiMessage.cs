@@ -733,8 +733,8 @@ namespace DesktopDialing
                 int Key1Int = -1, Key2Int = -1, Key3Int = -1;
                 int mouseEvent_Copy = 0;
 
-                //a message too short for the announced keys carries no usable keys
-                if (data.Length < 2 + Math.Min(numberOfKeys, 3) * 2)
+                //a message announcing more than three keys, or too short for them, carries no usable keys
+                if (numberOfKeys > 3 || data.Length < 2 + numberOfKeys * 2)
                 {
                     numberOfKeys = 0;
                 }

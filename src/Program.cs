@@ -268,7 +268,7 @@ namespace DesktopDialing
             try
             {
                 MigrateSettings = Settings.Default.MigrateSettings;
-                SiAuto.Main.LogBool("EnableLog", EnableLog);
+                SiAuto.Main.LogBool("MigrateSettings", MigrateSettings);
             }
             finally
             {
@@ -477,7 +477,7 @@ namespace DesktopDialing
                             SiAuto.Main.LogInt(Level.Verbose, "currentProcessSessionID", currentProcessSessionID);
                             SiAuto.Main.LogInt(Level.Verbose, "process.SessionId", process.SessionId);
                             // Make sure that the process is running from the exe file.
-                            if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == current.MainModule.FileName)
+                            if (Assembly.GetExecutingAssembly().Location.Replace("/", "\\") == process.MainModule.FileName)
                             {
                                 // Return the other process instance.  
                                 SiAuto.Main.LogMessage("Return the other process");

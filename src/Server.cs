@@ -91,8 +91,7 @@ namespace DesktopDialing
 
 		/// <summary>
 		/// Binds the listener, then hands accepting to a separate thread, so this thread ends right
-		/// after setup. If the port is already taken, Start throws here and nothing in this method
-		/// catches it.
+		/// after setup. If the port is already taken, the error is logged and no client can connect.
 		/// </summary>
 		void StartServer()
 		{
@@ -111,6 +110,10 @@ namespace DesktopDialing
 				listenThread.IsBackground = true;
 				listenThread.Start();
 				SiAuto.Main.LogMessage("Serve: Start the thread that will listen for Clients");
+			}
+			catch (SocketException exception)
+			{
+				SiAuto.Main.LogException(exception);
 			}
 			finally
 			{

@@ -11,7 +11,7 @@ namespace DesktopDialing
     public partial class UpdateReadyForm : Form
     {
         // http://stackoverflow.com/questions/2362363/is-there-a-net-equivalent-of-bcm-setshield
-        int BCM_SETSHIELD = 0x1604;
+        int BCM_SETSHIELD = 0x160C;
 
         public UpdateReadyForm()
         {
@@ -86,7 +86,7 @@ namespace DesktopDialing
             {
                 formClosedEvent(this, null);
             }
-           
+            SiAuto.Main.LeaveMethod(this, "UpdateReady Form UpdateReadyForm_FormClosing");
         }
 
         private void UpdateReadyForm_Load(object sender, System.EventArgs e)

@@ -249,8 +249,8 @@ namespace DesktopDialing
         }
 
         /// <summary>
-        /// Writes the backup box's Text onto the clipboard. Errors are logged, not rethrown, so the
-        /// caller carries on regardless.
+        /// Writes the backup box's Text, or its Rtf for DataFormats.Rtf, onto the clipboard. Errors
+        /// are logged, not rethrown, so the caller carries on regardless.
         /// </summary>
         private void SetClipboardData(string dataformat, RichTextBox rTextBox)
         {
@@ -270,6 +270,12 @@ namespace DesktopDialing
                     IDataObject iData = new DataObject();
                     SiAuto.Main.LogMessage("Restoring the backup string to the clipboard (DataFormats.Text):{0}", rTextBox.Text);
                     iData.SetData(DataFormats.Text, rTextBox.Text);
+                    Clipboard.SetDataObject(iData, true);
+                }
+                else if (dataformat == DataFormats.Rtf)
+                {
+                    IDataObject iData = new DataObject();
+                    iData.SetData(DataFormats.Rtf, rTextBox.Rtf);
                     Clipboard.SetDataObject(iData, true);
                 }
 
@@ -341,8 +347,9 @@ namespace DesktopDialing
 
 
             /// <summary>
-            /// Clipboard access needs an STA thread. On any exception, or a null data object, the
-            /// cached string, format and null flag keep their previous values.
+            /// Clipboard access needs an STA thread. On any exception the cached string and format
+            /// are cleared; on a null data object they, and the null flag, keep their previous
+            /// values.
             /// </summary>
             public static void GetFromClipboard()
             {
@@ -399,16 +406,22 @@ namespace DesktopDialing
                 }
                 catch (NullReferenceException ne)
                 {
+                    setClipboardString(null);
+                    setDataFormat(null);
                     SiAuto.Main.LogException(ne);
                 }
                 catch (System.Runtime.InteropServices.ExternalException ee)
                 {
+                    setClipboardString(null);
+                    setDataFormat(null);
                     string RemoteClipboardWindowsCaption = Win32.NativeMethods.GetOpenClipboardWindowText();
                     SiAuto.Main.LogMessage("Get Window Text of process that has clipboard Locked:{0}", RemoteClipboardWindowsCaption);
                     SiAuto.Main.LogException(ee);
                 }
                 catch (Exception e)
                 {
+                    setClipboardString(null);
+                    setDataFormat(null);
                     //Get the title of the window that has the clipboard opened for us.
                     string RemoteClipboardWindowsCaption = Win32.NativeMethods.GetOpenClipboardWindowText();
                     SiAuto.Main.LogMessage("Get Window Text of process that has clipboard Locked:{0}", RemoteClipboardWindowsCaption);

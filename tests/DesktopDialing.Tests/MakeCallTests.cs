@@ -99,10 +99,31 @@ namespace DesktopDialing.Tests
                         Assert.Equal(sendKeyAfter, App.WaitFor(() => presses == 1, 1000));
                         Assert.True(App.WaitFor(() => !App.Form.stopHooksTemporarily));
                     }
+
+                    // The keys are replayed without the mouse button between them: left Ctrl + F2.
+                    Assert.Equal(new byte[] { 0x08 }, client.Request("07 03 01 3E 14 00 01 0D"));
+                    App.OnUi(() => { page.checkBoxSendKeyAfter.Checked = true; presses = 0; });
+                    App.Form.SendInputFired(index);
+                    Copy("0123456");
+                    Assert.NotNull(client.Receive());
+                    Assert.True(App.WaitFor(() => presses == 1, 1000));
+                    Assert.True(App.WaitFor(() => !App.Form.stopHooksTemporarily));
                 }
+
+                // A client that leaves before its key is replayed does not leave the hotkeys off.
+                Properties.Settings.Default.KeyAfterDelay = 1000;
+                using (var client = new ApiClient())
+                {
+                    Assert.Equal(new byte[] { 0x08 }, client.Request("07 01 01 0D"));
+                    App.Form.SendInputFired(FormWithTreeControl.getClientList().Count - 1);
+                    Copy("0123456");
+                    Assert.NotNull(client.Receive());
+                }
+                Assert.True(App.WaitFor(() => !App.Form.stopHooksTemporarily));
             }
             finally
             {
+                Properties.Settings.Default.KeyAfterDelay = 100;
                 App.OnUi(() => { page.checkBoxInterceptKey.Checked = false; page.checkBoxSendKeyAfter.Checked = false; window.Close(); });
             }
         }

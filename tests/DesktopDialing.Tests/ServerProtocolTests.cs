@@ -1,4 +1,7 @@
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using Gurock.SmartInspect;
 using DesktopDialing.Gui_Forms;
 using Xunit;
 
@@ -49,6 +52,23 @@ namespace DesktopDialing.Tests
             using (var client = new ApiClient())
             {
                 Assert.Equal(new byte[] { 0x01 }, client.Request("00"));
+                // A server on a port another program holds reports the error in the log and the
+                // program goes on.
+                string log = System.IO.Path.GetTempFileName();
+                SiAuto.Si.Connections = "file(filename=" + log + ")";
+                SiAuto.Si.Enabled = true;
+                using (var taken = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp))
+                {
+                    taken.Bind(new IPEndPoint(IPAddress.Loopback, 0));
+                    taken.Listen(1);
+                    FormWithTreeControl.serverport = ((IPEndPoint)taken.LocalEndPoint).Port;
+                    new Server().Run();
+                    System.Threading.Thread.Sleep(300);
+                    FormWithTreeControl.serverport = App.Port;
+                }
+                SiAuto.Si.Enabled = false;
+                Assert.Contains("SocketException", System.IO.File.ReadAllText(log));
+                System.IO.File.Delete(log);
                 Assert.Equal(new byte[] { 0x03 }, client.Request("02"));
                 Assert.True(FormWithTreeControl.getClientList().Single().getHotKeyMonitor());
                 Assert.Equal(new byte[] { 0x06 }, client.Request("05"));
