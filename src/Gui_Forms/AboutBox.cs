@@ -553,7 +553,7 @@ namespace DesktopDialing.Gui_Forms
           SiAuto.Main.EnterMethod(this, "About LogLevelComboBox_SelectedIndexChanged");    
           try
           {  
-            string value = LogLevelComboBox.SelectedItem.ToString();
+            string value = Convert.ToString(LogLevelComboBox.SelectedItem);
             if (value == "Debug")
             {
                 Program.setGurockLogLevel(Level.Debug);

@@ -221,6 +221,19 @@ namespace DesktopDialing.Gui_Forms
             // built-up combination text appears.
             e.SuppressKeyPress = true;
 
+            // A modifier still held from the previous combination starts the next one.
+            if (list.Count == 0)
+            {
+                foreach (VirtualKeyCode held in new[] { VirtualKeyCode.LMENU, VirtualKeyCode.RMENU, VirtualKeyCode.LCONTROL, VirtualKeyCode.RCONTROL, VirtualKeyCode.LSHIFT, VirtualKeyCode.RSHIFT })
+                {
+                    if (arraykeys[(int) held] != null)
+                    {
+                        list.Add(((Keys) held).ToString());
+                        keycodes.Add(held);
+                    }
+                }
+            }
+
             if (e.KeyCode == Keys.Menu)
             {
                 // Keys.Menu does not say which Alt key is down, so the physical state is queried.
@@ -356,7 +369,8 @@ namespace DesktopDialing.Gui_Forms
 
         /// <summary>
         /// Clears a modifier slot only if that physical key is really up. A modifier still held
-        /// stays marked, so its auto-repeat does not append it a second time.
+        /// stays marked, so its auto-repeat does not append it a second time, and the next KeyDown
+        /// starts the new combination with it.
         /// </summary>
         private void processKeyUp(object sender, KeyEventArgs e)
         {
@@ -510,6 +524,10 @@ namespace DesktopDialing.Gui_Forms
                                     {
                                         combNo--;
                                         toset.setMouseEvent((int) MouseEvent.Middle);
+                                    }
+                                    else if (HelperFunctions.IsKeyEmpty(toset.GetKey2()))
+                                    {
+                                        toset.setKey2((int) keycodes[2]);
                                     }
                                     else
                                     {

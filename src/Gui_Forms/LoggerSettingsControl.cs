@@ -331,7 +331,7 @@ namespace DesktopDialing.Gui_Forms
       SiAuto.Main.EnterMethod((object) this, "Logger LogLevelComboBox_SelectedIndexChanged");
       try
       {
-        string str = this.LogLevelComboBox.SelectedItem.ToString();
+        string str = Convert.ToString(this.LogLevelComboBox.SelectedItem);
         switch (str)
         {
           case "Debug":

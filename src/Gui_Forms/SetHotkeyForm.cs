@@ -216,6 +216,18 @@ namespace DesktopDialing.Gui_Forms
                 // Stops the character from being typed into the box. The display comes only from
                 // text.
                 e.SuppressKeyPress = true;            
+                // A modifier still held from the previous combination starts the next one.
+                if (list.Count == 0)
+                {
+                    foreach (VirtualKeyCode held in new[] { VirtualKeyCode.LMENU, VirtualKeyCode.RMENU, VirtualKeyCode.LCONTROL, VirtualKeyCode.RCONTROL, VirtualKeyCode.LSHIFT, VirtualKeyCode.RSHIFT })
+                    {
+                        if (arraykeys[(int)held] != null)
+                        {
+                            list.Add(((Keys)held).ToString());
+                            keycodes.Add(held);
+                        }
+                    }
+                }
                 // Keys.Menu, ControlKey and ShiftKey do not say which side was pressed, so the
                 // side is read from the live input state. Left is checked first, so with both
                 // sides held only the left one is recorded on this event.
@@ -352,7 +364,8 @@ namespace DesktopDialing.Gui_Forms
             {
                 var isim = new InputSimulator();
                 // A modifier flag is cleared only when that key is physically up. A still-held
-                // modifier stays flagged and is not added again on the next KeyDown.
+                // modifier stays flagged, so its auto-repeat does not add it twice, and the next
+                // KeyDown starts the new combination with it.
                 if (isim.InputDeviceState.IsKeyUp(VirtualKeyCode.LMENU))
                 {
                     arraykeys[(int)VirtualKeyCode.LMENU] = null;
@@ -440,11 +453,12 @@ namespace DesktopDialing.Gui_Forms
             this.identifier = identifier;
             try
             {
-                // Only counts 1 to 3 are handled. With zero keys or four or more, toset and
-                // numofkeys keep their previous values.
+                // Only counts 1 to 3 are handled, each from an empty configuration. With zero keys
+                // toset and numofkeys keep their previous values; four or more leave nothing usable.
                 switch (numberofkeys)
                 {
                     case 1:
+                        toset = new ButtonConfiguration(-1, -1, -1, 0, 0);
                         numofkeys = keycodes.Count;
                         for (int i = 0; i < keycodes.Count; i++)
                         {
@@ -456,6 +470,7 @@ namespace DesktopDialing.Gui_Forms
                         }
                         break;
                     case 2:
+                        toset = new ButtonConfiguration(-1, -1, -1, 0, 0);
                         numofkeys = keycodes.Count;
                         for (int i = 0; i < keycodes.Count; i++)
                         {
@@ -494,6 +509,7 @@ namespace DesktopDialing.Gui_Forms
                         }
                         break;
                     case 3:
+                        toset = new ButtonConfiguration(-1, -1, -1, 0, 0);
                         numofkeys = keycodes.Count;
                         for (int i = 0; i < keycodes.Count; i++)
                         {
@@ -541,6 +557,10 @@ namespace DesktopDialing.Gui_Forms
                                     numofkeys--;
                                     toset.setMouseEvent(2001);
                                 }
+                                else if (HelperFunctions.IsKeyEmpty(toset.GetKey2()))
+                                {
+                                    toset.setKey2((int)keycodes[2]);
+                                }
                                 else
                                 {
                                     toset.setKey3((int)keycodes[2]);
@@ -549,6 +569,10 @@ namespace DesktopDialing.Gui_Forms
                         }
                         break;
                     default:                    
+                        if (numberofkeys > 3)
+                        {
+                            numofkeys = 0;
+                        }
                         break;
                 }
             }
@@ -650,8 +674,6 @@ namespace DesktopDialing.Gui_Forms
             SiAuto.Main.EnterMethod(this, "HotKeyOkButton_Click");
             try
             {
-                //Turn on HotKeyMonitor
-                setClientHotKeyMonitor(true);
                 int setCombinationResult = 0;
                 
                 SiAuto.Main.LogMessage("Inside setHotKeyForm HotKeyOkButton_Click:{0}", toset.ToString());
@@ -685,6 +707,8 @@ namespace DesktopDialing.Gui_Forms
                                 MessageBox.Show("This hotkey is already assigned to another action.\nPlease choose a different hotkey.");
                                 return;
                             }
+                            //Turn on HotKeyMonitor
+                            setClientHotKeyMonitor(true);
                             if (HotKeyOkButton_Click_Event != null)
                             {
                                 HotKeyOkButton_Click_Event(this, new HotKeyActionArgs(1, text.ToString(), identifier, setCombinationResult));
@@ -714,6 +738,8 @@ namespace DesktopDialing.Gui_Forms
                                     MessageBox.Show("This hotkey is already assigned to another action.\nPlease choose a different hotkey.");
                                     return;
                                 }
+                                //Turn on HotKeyMonitor
+                                setClientHotKeyMonitor(true);
                                 if (HotKeyOkButton_Click_Event != null)
                                 {
                                     HotKeyOkButton_Click_Event(this, new HotKeyActionArgs(1, text.ToString(), identifier, setCombinationResult));
@@ -762,8 +788,18 @@ namespace DesktopDialing.Gui_Forms
 
         private void SetHotkeyForm_Load(object sender, EventArgs e)
         {
-            // Monitoring for this client stays off from load until OK or Cancel runs.
+            // Monitoring for this client stays off from load until the dialog closes.
             setClientHotKeyMonitor(false);
+        }
+
+        private void SetHotkeyForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // The close box answers as Cancel does; the form disposes itself.
+            setClientHotKeyMonitor(true);
+            if (HotKeyCancelButton_Click_Event != null)
+            {
+                HotKeyCancelButton_Click_Event(this, new HotKeyActionArgs(0, String.Empty, identifier, 0));
+            }
         }
 
         protected override void Dispose(bool disposing)
@@ -838,6 +874,7 @@ namespace DesktopDialing.Gui_Forms
             this.Name = "SetHotkeyForm";
             this.Text = "HotKey Properties";
             this.Load += new EventHandler(this.SetHotkeyForm_Load);
+            this.FormClosed += new FormClosedEventHandler(this.SetHotkeyForm_FormClosed);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -52,6 +52,10 @@ namespace DesktopDialing.Tests
                 text = File.ReadAllText(file);
                 Assert.DoesNotContain("dropped", text);
                 Assert.Contains("kept", text);
+
+                // A name outside the five levels clears both choices.
+                App.OnUi(() => about.AboutBox_loglevelchanged_Handler(null, new LogLevelArgs("Trace")));
+                Assert.Null(App.OnUi(() => Combo(page).SelectedItem));
             }
             finally
             {

@@ -106,7 +106,52 @@ namespace DesktopDialing.Tests
                 var dialog = EnterHotkey(VirtualKeyCode.LCONTROL, (VirtualKeyCode)Keys.F8);
                 Assert.Contains("already assigned", App.CloseMessageBox());
                 Assert.Equal(-1, slots[(int)ActionIdentifier.HOLD_CALL].GetKey1());
-                App.Click(dialog, "HotKeyCancelButton_Click");
+                // Hotkeys stay off while the dialog is open, and the close box turns them back on.
+                Assert.False(FormWithTreeControl.getClientList().Single().getHotKeyMonitor());
+                App.OnUi(() => dialog.Close());
+                Assert.True(App.WaitFor(() => FormWithTreeControl.getClientList().Single().getHotKeyMonitor()));
+            }
+        }
+
+        /// <summary>
+        /// Each capture starts anew: a key after a held mouse button is the second key, a modifier
+        /// still held starts the next capture, and the earlier mouse button is not kept.
+        /// </summary>
+        [Fact]
+        public void HotkeyDialogCapturesEachCombinationAnew()
+        {
+            using (var client = new ApiClient())
+            {
+                Assert.Equal(new byte[] { 0x08 }, client.Request("07 01 01 0D"));
+                Assert.True(App.WaitFor(() => App.Field<List<ClientCombinations2>>("clientcombusercontrols2").Count == 1));
+                var page = App.Field<List<ClientCombinations2>>("clientcombusercontrols2").Single();
+                var slots = FormWithTreeControl.getClientList().Single().getMyButtonConfigurationArray();
+                App.OnUi(() => App.Field<ListBox>(page, "ActionsListbox").SelectedItem = "Deflect Call");
+                App.Click(page, "AddHotkeyButton_Click");
+                var dialog = App.Window<SetHotkeyForm>();
+                Assert.True(App.Focus(dialog));
+                App.OnUi(() => Cursor.Position = new System.Drawing.Point(0, 0));
+                var keyboard = new InputSimulator().Keyboard;
+                try
+                {
+                    foreach (var key in new[] { VirtualKeyCode.LBUTTON, VirtualKeyCode.LCONTROL, (VirtualKeyCode)Keys.F8 }) { keyboard.KeyDown(key); Thread.Sleep(100); }
+                    keyboard.KeyUp((VirtualKeyCode)Keys.F8);
+                    Assert.True(App.WaitFor(() => App.Field<ButtonConfiguration>(dialog, "toset").Equals(new ButtonConfiguration((int)Keys.LControlKey, (int)Keys.F8, -1, 0, 2000))));
+                    keyboard.KeyUp(VirtualKeyCode.LBUTTON);
+                    Thread.Sleep(100);
+                    keyboard.KeyDown((VirtualKeyCode)Keys.F7);
+                    Thread.Sleep(100);
+                    keyboard.KeyUp((VirtualKeyCode)Keys.F7);
+                    Thread.Sleep(100);
+                }
+                finally
+                {
+                    keyboard.KeyUp(VirtualKeyCode.LCONTROL);
+                    keyboard.KeyUp(VirtualKeyCode.LBUTTON);
+                    Thread.Sleep(100);
+                }
+                App.Click(dialog, "HotKeyOkButton_Click");
+                Assert.True(App.WaitFor(() => slots[(int)ActionIdentifier.DEFLECT_CALL].Equals(new ButtonConfiguration((int)Keys.LControlKey, (int)Keys.F7, -1, 2, 0))));
             }
         }
 
