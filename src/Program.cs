@@ -378,7 +378,12 @@ namespace DesktopDialing
                 Application.Idle += IdleUpdater;
                 Update = new UpdateManager(MainForm);
 
-                Application.Run(MainForm);
+                // Mono fires the UI thread's timers only while the loop's main form is loaded, and this
+                // one stays hidden until Settings...: the loop runs without a main form and ends when
+                // the form closes, as Application.Run(MainForm) does.
+                ApplicationContext context = new ApplicationContext();
+                MainForm.FormClosed += (s, e) => context.ExitThread();
+                Application.Run(context);
                 // Windows disposes the main form when Application.Run returns, and the tray icon with
                 // it; Mono does not, and the icon's finalizer then runs after the display is gone.
                 MainForm.Dispose();

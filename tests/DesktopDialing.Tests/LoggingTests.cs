@@ -39,10 +39,17 @@ namespace DesktopDialing.Tests
                 Assert.Contains("message 1", text);
                 Assert.DoesNotContain("hidden", text);
 
+                // Opened from the tray while the main window is hidden, the About box stops its
+                // logo animation when its timer ticks.
+                var about = App.Field<AboutBox>("_aboutBox");
+                App.Call("aboutToolStripMenuItem_Click", null, System.EventArgs.Empty);
+                var logo = App.Field<PictureBox>(about, "logoPictureBox");
+                Assert.True(App.WaitFor(() => about.Visible && !logo.Enabled, 4000));
+                App.OnUi(() => about.Hide());
+
                 // The About box's choice reaches the Logger Settings page; the page's choice
                 // reaches the About box.
                 var page = App.Field<LoggerSettingsControl>("_loggerSettings");
-                var about = App.Field<AboutBox>("_aboutBox");
                 App.OnUi(() => Combo(about).SelectedItem = "Warning");
                 Assert.Equal("Warning", App.OnUi(() => Combo(page).SelectedItem));
                 App.OnUi(() => Combo(page).SelectedItem = "Error");

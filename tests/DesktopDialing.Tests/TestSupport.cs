@@ -44,7 +44,9 @@ namespace DesktopDialing.Tests
                         Program.Update = new DesktopDialing.Update.UpdateManager(form);
                         form.Load += (s, e) => ready.Set();
                         Application.Idle += (s, e) => ready.Set();
-                        Application.Run(form);
+                        var context = new ApplicationContext();
+                        form.FormClosed += (s, e) => context.ExitThread();
+                        Application.Run(context);
                     }) { IsBackground = true };
                     ui.SetApartmentState(ApartmentState.STA);
                     ui.Start();

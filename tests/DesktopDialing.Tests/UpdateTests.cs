@@ -52,6 +52,8 @@ namespace DesktopDialing.Tests
             {
                 App.Call("checkForUpdatesToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal("You are already using the latest Desktop Dialing version", App.CloseMessageBox());
+                // The check ends when its message box has returned.
+                Assert.True(App.WaitFor(() => !Program.Update.isManualUpdate));
             }
             App.Call("checkForUpdatesToolStripMenuItem_Click", null, EventArgs.Empty);
             Assert.Equal("The check for updates failed", App.CloseMessageBox());
