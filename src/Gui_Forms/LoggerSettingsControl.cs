@@ -108,7 +108,7 @@ namespace DesktopDialing.Gui_Forms
       SiAuto.Main.LogSeparator(Level.Debug);
       SiAuto.Main.LogMessage("LoggerSettings ctor");
       SiAuto.Main.LogSeparator(Level.Debug);
-      SiAuto.Main.EnterMethod((object) this, "LoggerSettingsControl Constructor");
+      SiAuto.Main.EnterMethod(this, "LoggerSettingsControl Constructor");
       try
       {
         // Controls must exist before LoadDefaultSettings fills them. The finally block pairs
@@ -118,7 +118,7 @@ namespace DesktopDialing.Gui_Forms
       }
       finally
       {
-        SiAuto.Main.LeaveMethod((object) this, "LoggerSettingsControl Constructor");
+        SiAuto.Main.LeaveMethod(this, "LoggerSettingsControl Constructor");
       }
     }
 
@@ -128,7 +128,7 @@ namespace DesktopDialing.Gui_Forms
     /// </summary>
     private void checkArgs()
     {
-      SiAuto.Main.EnterMethod((object) this, "checkArgs");
+      SiAuto.Main.EnterMethod(this, "checkArgs");
       try
       {
         string[] commandLineArgs = Environment.GetCommandLineArgs();
@@ -146,7 +146,7 @@ namespace DesktopDialing.Gui_Forms
       finally
       {
         SiAuto.Main.LogBool("debugMode", LoggerSettingsControl.debugMode);
-        SiAuto.Main.LeaveMethod((object) this, "checkArgs");
+        SiAuto.Main.LeaveMethod(this, "checkArgs");
       }
     }
 
@@ -157,7 +157,7 @@ namespace DesktopDialing.Gui_Forms
     /// </summary>
     private void LoadDefaultSettings()
     {
-      SiAuto.Main.EnterMethod((object) this, "LoadDefaultSettings");
+      SiAuto.Main.EnterMethod(this, "LoadDefaultSettings");
       try
       {
         Program.getLogTcp();
@@ -177,7 +177,7 @@ namespace DesktopDialing.Gui_Forms
       }
       finally
       {
-        SiAuto.Main.LeaveMethod((object) this, "LoadDefaultSettings");
+        SiAuto.Main.LeaveMethod(this, "LoadDefaultSettings");
       }
     }
 
@@ -187,7 +187,7 @@ namespace DesktopDialing.Gui_Forms
     /// </summary>
     private void OverrideSettings()
     {
-      SiAuto.Main.EnterMethod((object) this, "OverrideSettings");
+      SiAuto.Main.EnterMethod(this, "OverrideSettings");
       try
       {
         this.localFileRadioButton.Checked = true;
@@ -198,13 +198,13 @@ namespace DesktopDialing.Gui_Forms
         SiAuto.Main.LogBool("Enable Log", this.enableLogCheckbox.Checked);
         SiAuto.Main.LogBool("Use Local File", this.localFileRadioButton.Checked);
         SiAuto.Main.LogBool("Use Named pipe protocol", this.tcpProtocolRadioButton.Checked);
-        SiAuto.Main.LeaveMethod((object) this, "OverrideSettings");
+        SiAuto.Main.LeaveMethod(this, "OverrideSettings");
       }
     }
 
     private void enableLogCheckbox_CheckedChanged(object sender, EventArgs e)
     {
-      SiAuto.Main.EnterMethod((object) this, "enableLogCheckbox_CheckedChanged");
+      SiAuto.Main.EnterMethod(this, "enableLogCheckbox_CheckedChanged");
       try
       {
         if (this.enableLogCheckbox.Checked)
@@ -221,7 +221,7 @@ namespace DesktopDialing.Gui_Forms
       finally
       {
         SiAuto.Main.LogBool(Level.Debug, "EnableLog", this.enableLogCheckbox.Checked);
-        SiAuto.Main.LeaveMethod((object) this, "enableLogCheckbox_CheckedChanged");
+        SiAuto.Main.LeaveMethod(this, "enableLogCheckbox_CheckedChanged");
       }
     }
 
@@ -230,7 +230,7 @@ namespace DesktopDialing.Gui_Forms
     /// </summary>
     private void tcpProtocolCheckbox_CheckedChanged(object sender, EventArgs e)
     {
-      SiAuto.Main.EnterMethod((object) this, "tcpProtocolCheckbox_CheckedChanged");
+      SiAuto.Main.EnterMethod(this, "tcpProtocolCheckbox_CheckedChanged");
       try
       {
         if (this.tcpProtocolRadioButton.Checked)
@@ -244,13 +244,13 @@ namespace DesktopDialing.Gui_Forms
       finally
       {
         SiAuto.Main.LogBool(Level.Debug, "LogTcp", this.tcpProtocolRadioButton.Checked);
-        SiAuto.Main.LeaveMethod((object) this, "tcpProtocolCheckbox_CheckedChanged");
+        SiAuto.Main.LeaveMethod(this, "tcpProtocolCheckbox_CheckedChanged");
       }
     }
 
     private void localFileCheckBox_CheckedChanged(object sender, EventArgs e)
     {
-      SiAuto.Main.EnterMethod((object) this, "localFileCheckBox_CheckedChanged");
+      SiAuto.Main.EnterMethod(this, "localFileCheckBox_CheckedChanged");
       try
       {
         if (this.localFileRadioButton.Checked)
@@ -264,13 +264,13 @@ namespace DesktopDialing.Gui_Forms
       finally
       {
         SiAuto.Main.LogBool(Level.Debug, "LogLocal", this.localFileRadioButton.Checked);
-        SiAuto.Main.LeaveMethod((object) this, "localFileCheckBox_CheckedChanged");
+        SiAuto.Main.LeaveMethod(this, "localFileCheckBox_CheckedChanged");
       }
     }
 
     private void browseButton_Click(object sender, EventArgs e)
     {
-      SiAuto.Main.EnterMethod((object) this, "Handler for browseButton_Click");
+      SiAuto.Main.EnterMethod(this, "Handler for browseButton_Click");
       try
       {
         // Only a changed Checked value raises CheckedChanged, so the file output is enabled
@@ -283,7 +283,7 @@ namespace DesktopDialing.Gui_Forms
           return;
         SiAuto.Main.LogMessage("result == DialogResult.OK");
         Program.LogPath = this.folderBrowserDialog.SelectedPath;
-        SiAuto.Main.LogMessage("LogPath:{0}", (object) Program.LogPath);
+        SiAuto.Main.LogMessage("LogPath:{0}", Program.LogPath);
         // The path is saved before the radio is checked so that any handler it fires uses the new
         // folder.
         Program.setLogPath(Program.LogPath);
@@ -293,7 +293,7 @@ namespace DesktopDialing.Gui_Forms
       }
       finally
       {
-        SiAuto.Main.LeaveMethod((object) this, "Handler for browseButton_Click");
+        SiAuto.Main.LeaveMethod(this, "Handler for browseButton_Click");
       }
     }
 
@@ -328,7 +328,7 @@ namespace DesktopDialing.Gui_Forms
 
     private void LogLevelComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
-      SiAuto.Main.EnterMethod((object) this, "Logger LogLevelComboBox_SelectedIndexChanged");
+      SiAuto.Main.EnterMethod(this, "Logger LogLevelComboBox_SelectedIndexChanged");
       try
       {
         string str = Convert.ToString(this.LogLevelComboBox.SelectedItem);
@@ -359,17 +359,11 @@ namespace DesktopDialing.Gui_Forms
         if (Program.LogLocal)
           Program.EnableSiAutoLocal(Program.LogPath);
         SiAuto.Main.LogString(Level.Debug, "Connections", SiAuto.Si.Connections.ToString());
-        // The delegate is copied to a local before the null check so a handler removed in between
-        // cannot cause a null call. With no subscribers it returns early, and the finally block
-        // still runs.
-        EventHandler<LogLevelArgs> levelLoggerChanged = this.loglevelLogger_changed;
-        if (levelLoggerChanged == null)
-          return;
-        levelLoggerChanged((object) this, new LogLevelArgs(str));
+        this.loglevelLogger_changed?.Invoke(this, new LogLevelArgs(str));
       }
       finally
       {
-        SiAuto.Main.LeaveMethod((object) this, "Logger LogLevelComboBox_SelectedIndexChanged");
+        SiAuto.Main.LeaveMethod(this, "Logger LogLevelComboBox_SelectedIndexChanged");
       }
     }
 
@@ -379,14 +373,14 @@ namespace DesktopDialing.Gui_Forms
     /// </summary>
     public void Logger_loglevelchanged_Handler(object sender, LogLevelArgs e)
     {
-      SiAuto.Main.EnterMethod((object) this, "Logger_loglevelchanged_Handler");
+      SiAuto.Main.EnterMethod(this, "Logger_loglevelchanged_Handler");
       try
       {
         this.updateTheLogLevelCombobox(e.LogLevelValue);
       }
       finally
       {
-        SiAuto.Main.LeaveMethod((object) this, "Logger_loglevelchanged_Handler");
+        SiAuto.Main.LeaveMethod(this, "Logger_loglevelchanged_Handler");
       }
     }
 
@@ -414,15 +408,15 @@ namespace DesktopDialing.Gui_Forms
       this.defaultLevelLabel = new Label();
       this.settingsGroupBox.SuspendLayout();
       this.SuspendLayout();
-      this.settingsGroupBox.Controls.Add((Control) this.defaultLevelLabel);
-      this.settingsGroupBox.Controls.Add((Control) this.LogLevelComboBox);
-      this.settingsGroupBox.Controls.Add((Control) this.defaultLogLevelLabel);
-      this.settingsGroupBox.Controls.Add((Control) this.defaultLogLevelComboBox);
-      this.settingsGroupBox.Controls.Add((Control) this.browseButton);
-      this.settingsGroupBox.Controls.Add((Control) this.LogPathTextBox);
-      this.settingsGroupBox.Controls.Add((Control) this.localFileRadioButton);
-      this.settingsGroupBox.Controls.Add((Control) this.tcpProtocolRadioButton);
-      this.settingsGroupBox.Controls.Add((Control) this.enableLogCheckbox);
+      this.settingsGroupBox.Controls.Add(this.defaultLevelLabel);
+      this.settingsGroupBox.Controls.Add(this.LogLevelComboBox);
+      this.settingsGroupBox.Controls.Add(this.defaultLogLevelLabel);
+      this.settingsGroupBox.Controls.Add(this.defaultLogLevelComboBox);
+      this.settingsGroupBox.Controls.Add(this.browseButton);
+      this.settingsGroupBox.Controls.Add(this.LogPathTextBox);
+      this.settingsGroupBox.Controls.Add(this.localFileRadioButton);
+      this.settingsGroupBox.Controls.Add(this.tcpProtocolRadioButton);
+      this.settingsGroupBox.Controls.Add(this.enableLogCheckbox);
       this.settingsGroupBox.Location = new Point(20, 16);
       this.settingsGroupBox.Name = "settingsGroupBox";
       this.settingsGroupBox.Size = new Size(439, 173);
@@ -434,7 +428,7 @@ namespace DesktopDialing.Gui_Forms
       this.browseButton.Size = new Size(103, 23);
       this.browseButton.TabIndex = 4;
       this.browseButton.Text = "Select Folder";
-      this.toolTip.SetToolTip((Control) this.browseButton, "Use this button to select a new path for the DesktopDialing log");
+      this.toolTip.SetToolTip(this.browseButton, "Use this button to select a new path for the DesktopDialing log");
       this.browseButton.UseVisualStyleBackColor = true;
       this.browseButton.Click += new EventHandler(this.browseButton_Click);
       this.LogPathTextBox.BackColor = SystemColors.ControlLightLight;
@@ -443,14 +437,14 @@ namespace DesktopDialing.Gui_Forms
       this.LogPathTextBox.ReadOnly = true;
       this.LogPathTextBox.Size = new Size(285, 20);
       this.LogPathTextBox.TabIndex = 3;
-      this.toolTip.SetToolTip((Control) this.LogPathTextBox, "Contains the path where the Log Files are saved");
+      this.toolTip.SetToolTip(this.LogPathTextBox, "Contains the path where the Log Files are saved");
       this.localFileRadioButton.AutoSize = true;
       this.localFileRadioButton.Location = new Point(13, 104);
       this.localFileRadioButton.Name = "localFileRadioButton";
       this.localFileRadioButton.Size = new Size(92, 17);
       this.localFileRadioButton.TabIndex = 2;
       this.localFileRadioButton.Text = "Use Local File";
-      this.toolTip.SetToolTip((Control) this.localFileRadioButton, "Uses the file protocol where end-users can open log files and identify configuration problems.");
+      this.toolTip.SetToolTip(this.localFileRadioButton, "Uses the file protocol where end-users can open log files and identify configuration problems.");
       this.localFileRadioButton.UseVisualStyleBackColor = true;
       this.localFileRadioButton.CheckedChanged += new EventHandler(this.localFileCheckBox_CheckedChanged);
       this.tcpProtocolRadioButton.AutoSize = true;
@@ -459,7 +453,7 @@ namespace DesktopDialing.Gui_Forms
       this.tcpProtocolRadioButton.Size = new Size(145, 17);
       this.tcpProtocolRadioButton.TabIndex = 1;
       this.tcpProtocolRadioButton.Text = "Use Named pipe protocol";
-      this.toolTip.SetToolTip((Control) this.tcpProtocolRadioButton, "Monitor DesktopDialing in real-time with the SmartInspect Console.\r\nA named pipe protocol is used for local live logging\r\n");
+      this.toolTip.SetToolTip(this.tcpProtocolRadioButton, "Monitor DesktopDialing in real-time with the SmartInspect Console.\r\nA named pipe protocol is used for local live logging\r\n");
       this.tcpProtocolRadioButton.UseVisualStyleBackColor = true;
       this.tcpProtocolRadioButton.CheckedChanged += new EventHandler(this.tcpProtocolCheckbox_CheckedChanged);
       this.enableLogCheckbox.AutoSize = true;
@@ -468,11 +462,11 @@ namespace DesktopDialing.Gui_Forms
       this.enableLogCheckbox.Size = new Size(100, 17);
       this.enableLogCheckbox.TabIndex = 0;
       this.enableLogCheckbox.Text = "Enable Logging";
-      this.toolTip.SetToolTip((Control) this.enableLogCheckbox, "Enables the Debug Log for DesktopDialing");
+      this.toolTip.SetToolTip(this.enableLogCheckbox, "Enables the Debug Log for DesktopDialing");
       this.enableLogCheckbox.UseVisualStyleBackColor = true;
       this.enableLogCheckbox.CheckedChanged += new EventHandler(this.enableLogCheckbox_CheckedChanged);
       this.defaultLogLevelComboBox.FormattingEnabled = true;
-      this.defaultLogLevelComboBox.Items.AddRange(new object[5]{(object) "Debug", (object) "Verbose", (object) "Message", (object) "Warning", (object) "Error"});
+      this.defaultLogLevelComboBox.Items.AddRange(new object[5]{"Debug", "Verbose", "Message", "Warning", "Error"});
       this.defaultLogLevelComboBox.Location = new Point(273, 36);
       this.defaultLogLevelComboBox.Name = "defaultLogLevelComboBox";
       this.defaultLogLevelComboBox.Size = new Size(121, 21);
@@ -485,7 +479,7 @@ namespace DesktopDialing.Gui_Forms
       this.defaultLogLevelLabel.TabIndex = 6;
       this.defaultLogLevelLabel.Text = "Default Log Level";
       this.LogLevelComboBox.FormattingEnabled = true;
-      this.LogLevelComboBox.Items.AddRange(new object[5]{(object) "Debug", (object) "Verbose", (object) "Message", (object) "Warning", (object) "Error"});
+      this.LogLevelComboBox.Items.AddRange(new object[5]{"Debug", "Verbose", "Message", "Warning", "Error"});
       this.LogLevelComboBox.Location = new Point(273, 85);
       this.LogLevelComboBox.Name = "LogLevelComboBox";
       this.LogLevelComboBox.Size = new Size(121, 21);
@@ -499,7 +493,7 @@ namespace DesktopDialing.Gui_Forms
       this.defaultLevelLabel.Text = "Log Level";
       this.AutoScaleDimensions = new SizeF(6f, 13f);
       this.AutoScaleMode = AutoScaleMode.Font;
-      this.Controls.Add((Control) this.settingsGroupBox);
+      this.Controls.Add(this.settingsGroupBox);
       this.Name = "LoggerSettingsControl";
       this.Size = new Size(479, 326);
       this.settingsGroupBox.ResumeLayout(false);
