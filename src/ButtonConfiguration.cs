@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace DesktopDialing 
 {
@@ -119,23 +120,23 @@ namespace DesktopDialing
         /// </summary>
         public int GetKey1Inverted(int Key1)
         {
-            if (Key1 == 160)    //Left Shift
-                return 161;     //Right Shift
-            if (Key1 == 161)
-                return 160;
-            if (Key1 == 162) //Left Control
-                return 163; //Right Control
-            if (Key1 == 163)
-                return 162;
-            if (Key1 == 164) //Left Alt
-                return 165;  //Right Alt
-            if (Key1 == 165)
-                return 164;
+            if (Key1 == (int)Keys.LShiftKey)    //Left Shift
+                return (int)Keys.RShiftKey;     //Right Shift
+            if (Key1 == (int)Keys.RShiftKey)
+                return (int)Keys.LShiftKey;
+            if (Key1 == (int)Keys.LControlKey) //Left Control
+                return (int)Keys.RControlKey; //Right Control
+            if (Key1 == (int)Keys.RControlKey)
+                return (int)Keys.LControlKey;
+            if (Key1 == (int)Keys.LMenu) //Left Alt
+                return (int)Keys.RMenu;  //Right Alt
+            if (Key1 == (int)Keys.RMenu)
+                return (int)Keys.LMenu;
 
-            if (Key1 == 91) //Left Winkey
-                return 92; //RIGHT winkey
-            if (  Key1 == 92)
-                return 91;
+            if (Key1 == (int)Keys.LWin) //Left Winkey
+                return (int)Keys.RWin; //RIGHT winkey
+            if (Key1 == (int)Keys.RWin)
+                return (int)Keys.LWin;
 
             return 0;
         }
@@ -155,23 +156,23 @@ namespace DesktopDialing
         /// </summary>
         public int GetKey2Inverted(int Key2)
         {
-            if (Key2 == 160)    //Left Shift
-                return 161;     //Right Shift
-            if (Key2 == 161)
-                return 160;
-            if (Key2 == 162) //Left Control
-                return 163; //Right Control
-            if (Key2 == 163)
-                return 162;
-            if (Key2 == 164) //Left Alt
-                return 165;  //Right Alt
-            if (Key2 == 165)
-                return 164;
+            if (Key2 == (int)Keys.LShiftKey)    //Left Shift
+                return (int)Keys.RShiftKey;     //Right Shift
+            if (Key2 == (int)Keys.RShiftKey)
+                return (int)Keys.LShiftKey;
+            if (Key2 == (int)Keys.LControlKey) //Left Control
+                return (int)Keys.RControlKey; //Right Control
+            if (Key2 == (int)Keys.RControlKey)
+                return (int)Keys.LControlKey;
+            if (Key2 == (int)Keys.LMenu) //Left Alt
+                return (int)Keys.RMenu;  //Right Alt
+            if (Key2 == (int)Keys.RMenu)
+                return (int)Keys.LMenu;
 
-            if (Key2 == 91) //Left Winkey
-                return 92; //RIGHT winkey
-            if (Key2 == 92)
-                return 91;
+            if (Key2 == (int)Keys.LWin) //Left Winkey
+                return (int)Keys.RWin; //RIGHT winkey
+            if (Key2 == (int)Keys.RWin)
+                return (int)Keys.LWin;
 
             return 0;
         }
@@ -191,23 +192,23 @@ namespace DesktopDialing
         /// </summary>
         public int GetKey3Inverted(int Key3)
         {
-            if (Key3 == 160)    //Left Shift
-                return 161;     //Right Shift
-            if (Key3 == 161)
-                return 160;
-            if (Key3 == 162) //Left Control
-                return 163; //Right Control
-            if (Key3 == 163)
-                return 162;
-            if (Key3 == 164) //Left Alt
-                return 165;  //Right Alt
-            if (Key3 == 165)
-                return 164;
+            if (Key3 == (int)Keys.LShiftKey)    //Left Shift
+                return (int)Keys.RShiftKey;     //Right Shift
+            if (Key3 == (int)Keys.RShiftKey)
+                return (int)Keys.LShiftKey;
+            if (Key3 == (int)Keys.LControlKey) //Left Control
+                return (int)Keys.RControlKey; //Right Control
+            if (Key3 == (int)Keys.RControlKey)
+                return (int)Keys.LControlKey;
+            if (Key3 == (int)Keys.LMenu) //Left Alt
+                return (int)Keys.RMenu;  //Right Alt
+            if (Key3 == (int)Keys.RMenu)
+                return (int)Keys.LMenu;
 
-            if (Key3 == 91) //Left Winkey
-                return 92; //RIGHT winkey
-            if (Key3 == 92)
-                return 91;
+            if (Key3 == (int)Keys.LWin) //Left Winkey
+                return (int)Keys.RWin; //RIGHT winkey
+            if (Key3 == (int)Keys.RWin)
+                return (int)Keys.LWin;
 
             return 0;
         }

@@ -105,8 +105,8 @@ public partial class FormWithTreeControl : Form {
                         case 1:
                             // A button whose mouse event is 1999, 2000 or 2001 is never fired from
                             // the keyboard here. The same exclusion guards every button below.
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[0].GetKey1() && key1mouse != 1999 &&
-                                key1mouse != 2000 && key1mouse != 2001) //no idea why 2000 was displaying for scroll up mouse button?????????!!!
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[0].GetKey1() && key1mouse != (int)MouseEvent.Right &&
+                                key1mouse != (int)MouseEvent.Left && key1mouse != (int)MouseEvent.Middle) //no idea why 2000 was displaying for scroll up mouse button?????????!!!
                             {
                                 Main.LogMessage("A 1 key combination (Make Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -219,8 +219,8 @@ public partial class FormWithTreeControl : Form {
                             }
                             // The combination fires on the press of Key2 while Key1 is already
                             // down. Pressing the keys in the other order does not fire it.
-                            if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[0].GetKey2() && key1mouse != 1999 &&
-                                key1mouse != 2000 && key1mouse != 2001) //no idea why 2000 was displaying for scroll up mouse button?????????!!!
+                            if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[0].GetKey2() && key1mouse != (int)MouseEvent.Right &&
+                                key1mouse != (int)MouseEvent.Left && key1mouse != (int)MouseEvent.Middle) //no idea why 2000 was displaying for scroll up mouse button?????????!!!
                             {
                                 
                                 Main.LogMessage("A 2 key combination (Make Call) has been fired that matches client id: {0}",
@@ -348,8 +348,8 @@ public partial class FormWithTreeControl : Form {
                             // The combination fires only on the press of Key3 while Key1 and Key2
                             // are both down. Unlike the other buttons, Make Call does not check
                             // for extra held keys.
-                            if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[0].GetKey3() && key1mouse != 1999 &&
-                                key1mouse != 2000 && key1mouse != 2001) //no idea why 2000 was displaying for scroll up mouse button?????????!!!
+                            if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[0].GetKey3() && key1mouse != (int)MouseEvent.Right &&
+                                key1mouse != (int)MouseEvent.Left && key1mouse != (int)MouseEvent.Middle) //no idea why 2000 was displaying for scroll up mouse button?????????!!!
                             {
                                 Main.LogMessage("A 3 key combination (Make Cal) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -428,8 +428,8 @@ public partial class FormWithTreeControl : Form {
                         case 1:
                             // A one-key command fires on its key alone, with no check on other
                             // held keys.
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[1].GetKey1() && key2mouse != 1999 &&
-                                    key2mouse != 2000 && key2mouse != 2001)
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[1].GetKey1() && key2mouse != (int)MouseEvent.Right &&
+                                    key2mouse != (int)MouseEvent.Left && key2mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 1 key combination (Clear Connection) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -459,7 +459,7 @@ public partial class FormWithTreeControl : Form {
                             // than the two configured are held. This keeps a two-key hotkey from
                             // firing as part of a larger chord.
                             if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[1].GetKey2() && 
-                                (checkIfMoreKeysAreDown(2) == false) && key2mouse != 1999 && key2mouse != 2000 && key2mouse != 2001)
+                                (checkIfMoreKeysAreDown(2) == false) && key2mouse != (int)MouseEvent.Right && key2mouse != (int)MouseEvent.Left && key2mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 2 key combination (Clear Connection) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -482,7 +482,7 @@ public partial class FormWithTreeControl : Form {
                             // A three-key command needs Key1 and Key2 down, Key3 as the current
                             // press, and no further keys held.
                             if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[1].GetKey3() &&
-                                (checkIfMoreKeysAreDown(3) == false) && key2mouse != 1999 && key2mouse != 2000 && key2mouse != 2001)
+                                (checkIfMoreKeysAreDown(3) == false) && key2mouse != (int)MouseEvent.Right && key2mouse != (int)MouseEvent.Left && key2mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 3 key combination (Clear Connection) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -512,8 +512,8 @@ public partial class FormWithTreeControl : Form {
                     switch (key3card)
                     {
                         case 1:
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[2].GetKey1() && key3mouse != 1999 &&
-                                key3mouse != 2000 && key3mouse != 2001)
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[2].GetKey1() && key3mouse != (int)MouseEvent.Right &&
+                                key3mouse != (int)MouseEvent.Left && key3mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 1 key combination (Deflect Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -537,7 +537,7 @@ public partial class FormWithTreeControl : Form {
                         case 2:
                             // Same two-key rule: Key1 first, Key2 now, nothing extra held.
                             if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[2].GetKey2() && 
-                                (checkIfMoreKeysAreDown(2) == false) && key3mouse != 1999 && key3mouse != 2000 && key3mouse != 2001)
+                                (checkIfMoreKeysAreDown(2) == false) && key3mouse != (int)MouseEvent.Right && key3mouse != (int)MouseEvent.Left && key3mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 2 key combination (Deflect Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -559,7 +559,7 @@ public partial class FormWithTreeControl : Form {
                         case 3:
                             // Same three-key rule as the other commands.
                             if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[2].GetKey3() &&
-                                (checkIfMoreKeysAreDown(3) == false) && key3mouse != 1999 && key3mouse != 2000 && key3mouse != 2001)
+                                (checkIfMoreKeysAreDown(3) == false) && key3mouse != (int)MouseEvent.Right && key3mouse != (int)MouseEvent.Left && key3mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 3 key combination (Deflect Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -589,8 +589,8 @@ public partial class FormWithTreeControl : Form {
                     switch (key4card)
                     {
                         case 1:
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[3].GetKey1() && key4mouse != 1999 &&
-                                key4mouse != 2000 && key4mouse != 2001)
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[3].GetKey1() && key4mouse != (int)MouseEvent.Right &&
+                                key4mouse != (int)MouseEvent.Left && key4mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 1 key combination (Hold Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -613,7 +613,7 @@ public partial class FormWithTreeControl : Form {
                         case 2:
                             // Same two-key rule: Key1 first, Key2 now, nothing extra held.
                             if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[3].GetKey2() && 
-                                (checkIfMoreKeysAreDown(2) == false) && key4mouse != 1999 && key4mouse != 2000 && key4mouse != 2001)
+                                (checkIfMoreKeysAreDown(2) == false) && key4mouse != (int)MouseEvent.Right && key4mouse != (int)MouseEvent.Left && key4mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 2 key combination (Hold Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -635,7 +635,7 @@ public partial class FormWithTreeControl : Form {
                         case 3:
                             // Same three-key rule as the other commands.
                             if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[3].GetKey3() &&
-                                (checkIfMoreKeysAreDown(3) == false) && key4mouse != 1999 && key4mouse != 2000 && key4mouse != 2001)
+                                (checkIfMoreKeysAreDown(3) == false) && key4mouse != (int)MouseEvent.Right && key4mouse != (int)MouseEvent.Left && key4mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 3 key combination (Hold Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -665,8 +665,8 @@ public partial class FormWithTreeControl : Form {
                     switch (key5card)
                     {
                         case 1:
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[4].GetKey1() && key5mouse != 1999 &&
-                                key5mouse != 2000 && key5mouse != 2001)
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[4].GetKey1() && key5mouse != (int)MouseEvent.Right &&
+                                key5mouse != (int)MouseEvent.Left && key5mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 1 key combination (Answer Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -690,7 +690,7 @@ public partial class FormWithTreeControl : Form {
                         case 2:
                             // Same two-key rule: Key1 first, Key2 now, nothing extra held.
                             if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[4].GetKey2() && 
-                                (checkIfMoreKeysAreDown(2) == false) && key5mouse != 1999 && key5mouse != 2000 && key5mouse != 2001)
+                                (checkIfMoreKeysAreDown(2) == false) && key5mouse != (int)MouseEvent.Right && key5mouse != (int)MouseEvent.Left && key5mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 2 key combination (Answer Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -712,7 +712,7 @@ public partial class FormWithTreeControl : Form {
                         case 3:
                             // Same three-key rule as the other commands.
                             if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[4].GetKey3() &&
-                                (checkIfMoreKeysAreDown(3) == false) && key5mouse != 1999 && key5mouse != 2000 && key5mouse != 2001)
+                                (checkIfMoreKeysAreDown(3) == false) && key5mouse != (int)MouseEvent.Right && key5mouse != (int)MouseEvent.Left && key5mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 3 key combination (Answer Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -742,8 +742,8 @@ public partial class FormWithTreeControl : Form {
                     switch (key6card)
                     {
                         case 1:
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[5].GetKey1() && key6mouse != 1999 &&
-                                key6mouse != 2000 && key6mouse != 2001)
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[5].GetKey1() && key6mouse != (int)MouseEvent.Right &&
+                                key6mouse != (int)MouseEvent.Left && key6mouse != (int)MouseEvent.Middle)
                             {
                                 Main.LogMessage("A 1 key combination (Retrieve Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -766,7 +766,7 @@ public partial class FormWithTreeControl : Form {
                         case 2:
                             // Same two-key rule: Key1 first, Key2 now, nothing extra held.
                             if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[5].GetKey2() && 
-                                (checkIfMoreKeysAreDown(2) == false) && key6mouse != 1999 && key6mouse != 2000 && key6mouse != 2001)
+                                (checkIfMoreKeysAreDown(2) == false) && key6mouse != (int)MouseEvent.Right && key6mouse != (int)MouseEvent.Left && key6mouse != (int)MouseEvent.Middle)
                             {
                                 Main.LogMessage("A 2 key combination (Retrieve Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -788,7 +788,7 @@ public partial class FormWithTreeControl : Form {
                         case 3:
                             // Same three-key rule as the other commands.
                             if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[5].GetKey3() &&
-                                (checkIfMoreKeysAreDown(3) == false) && key6mouse != 1999 && key6mouse != 2000 && key6mouse != 2001)
+                                (checkIfMoreKeysAreDown(3) == false) && key6mouse != (int)MouseEvent.Right && key6mouse != (int)MouseEvent.Left && key6mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 3 key combination (Retrieve Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -816,8 +816,8 @@ public partial class FormWithTreeControl : Form {
                     switch (key7card)
                     {
                         case 1:
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[6].GetKey1() && key7mouse != 1999 &&
-                                key7mouse != 2000 && key7mouse != 2001)
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[6].GetKey1() && key7mouse != (int)MouseEvent.Right &&
+                                key7mouse != (int)MouseEvent.Left && key7mouse != (int)MouseEvent.Middle)
                             {
                                 Main.LogMessage("A 1 key combination (Transfer Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -841,7 +841,7 @@ public partial class FormWithTreeControl : Form {
                         case 2:
                             // Same two-key rule: Key1 first, Key2 now, nothing extra held.
                             if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[6].GetKey2() && 
-                                (checkIfMoreKeysAreDown(2) == false) && key7mouse != 1999 && key7mouse != 2000 && key7mouse != 2001)
+                                (checkIfMoreKeysAreDown(2) == false) && key7mouse != (int)MouseEvent.Right && key7mouse != (int)MouseEvent.Left && key7mouse != (int)MouseEvent.Middle)
                             {
                                 Main.LogMessage("A 2 key combination (Transfer Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -863,7 +863,7 @@ public partial class FormWithTreeControl : Form {
                         case 3:
                             // Same three-key rule as the other commands.
                             if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[6].GetKey3() &&
-                                (checkIfMoreKeysAreDown(3) == false) && key7mouse != 1999 && key7mouse != 2000 && key7mouse != 2001)
+                                (checkIfMoreKeysAreDown(3) == false) && key7mouse != (int)MouseEvent.Right && key7mouse != (int)MouseEvent.Left && key7mouse != (int)MouseEvent.Middle)
                             {
                                  Main.LogMessage("A 3 key combination (Transfer Call) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -892,8 +892,8 @@ public partial class FormWithTreeControl : Form {
                     switch (key8card)
                     {
                         case 1:
-                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[7].GetKey1() && key8mouse != 1999 &&
-                                key8mouse != 2000 && key8mouse != 2001)
+                            if (Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[7].GetKey1() && key8mouse != (int)MouseEvent.Right &&
+                                key8mouse != (int)MouseEvent.Left && key8mouse != (int)MouseEvent.Middle)
                             {
                                 Main.LogMessage("A 1 key combination (Cancel Action) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -917,7 +917,7 @@ public partial class FormWithTreeControl : Form {
                         case 2:
                             // Same two-key rule: Key1 first, Key2 now, nothing extra held.
                             if (isKey1Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[7].GetKey2() && 
-                                (checkIfMoreKeysAreDown(2) == false) && key8mouse != 1999 && key8mouse != 2000 && key8mouse != 2001)
+                                (checkIfMoreKeysAreDown(2) == false) && key8mouse != (int)MouseEvent.Right && key8mouse != (int)MouseEvent.Left && key8mouse != (int)MouseEvent.Middle)
                             {
                                 Main.LogMessage("A 2 key combination (Cancel Action) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());
@@ -939,7 +939,7 @@ public partial class FormWithTreeControl : Form {
                         case 3:
                             // Same three-key rule as the other commands.
                             if (isKey1Down() && isKey2Down() && Convert.ToInt32(e.KeyCode) == ClientList[h].getMyButtonConfigurationArray()[7].GetKey3() &&
-                                (checkIfMoreKeysAreDown(3) == false) && key8mouse != 1999 && key8mouse != 2000 && key8mouse != 2001)
+                                (checkIfMoreKeysAreDown(3) == false) && key8mouse != (int)MouseEvent.Right && key8mouse != (int)MouseEvent.Left && key8mouse != (int)MouseEvent.Middle)
                             {
                                 Main.LogMessage("A 3 key combination (Cancel Action) has been fired that matches client id: {0}",
                                     ClientList[h].getClientID());

@@ -10,7 +10,7 @@ namespace DesktopDialing
         /// </summary>
         public static bool isEscape(int key)
         {
-            if (key == 27)
+            if (key == (int)Keys.Escape)
                 return true;
             return false;
         }
@@ -28,53 +28,53 @@ namespace DesktopDialing
         /// </summary>
         public static bool isKeyAFunctionKey(int key)
         {
-            if (key == 112)
+            if (key == (int)Keys.F1)
                 return true;
-            if (key == 113)
+            if (key == (int)Keys.F2)
                 return true;
-            if (key == 114)
+            if (key == (int)Keys.F3)
                 return true;
-            if (key == 115)
+            if (key == (int)Keys.F4)
                 return true;
-            if (key == 116)
+            if (key == (int)Keys.F5)
                 return true;
-            if (key == 117)
+            if (key == (int)Keys.F6)
                 return true;
-            if (key == 118)
+            if (key == (int)Keys.F7)
                 return true;
-            if (key == 119)
+            if (key == (int)Keys.F8)
                 return true;
-            if (key == 120)
+            if (key == (int)Keys.F9)
                 return true;
-            if (key == 121)
+            if (key == (int)Keys.F10)
                 return true;
-            if (key == 122)
+            if (key == (int)Keys.F11)
                 return true;
-            if (key == 123)
+            if (key == (int)Keys.F12)
                 return true;
-            if (key == 124)
+            if (key == (int)Keys.F13)
                 return true;
-            if (key == 125)
+            if (key == (int)Keys.F14)
                 return true;
-            if (key == 126)
+            if (key == (int)Keys.F15)
                 return true;
-            if (key == 127)
+            if (key == (int)Keys.F16)
                 return true;
-            if (key == 128)
+            if (key == (int)Keys.F17)
                 return true;
-            if (key == 129)
+            if (key == (int)Keys.F18)
                 return true;
-            if (key == 130)
+            if (key == (int)Keys.F19)
                 return true;
-            if (key == 131)
+            if (key == (int)Keys.F20)
                 return true;
-            if (key == 132)
+            if (key == (int)Keys.F21)
                 return true;
-            if (key == 133)
+            if (key == (int)Keys.F22)
                 return true;
-            if (key == 134)
+            if (key == (int)Keys.F23)
                 return true;
-            if (key == 135)
+            if (key == (int)Keys.F24)
                 return true;
             return false;
         }
@@ -86,11 +86,11 @@ namespace DesktopDialing
         /// </summary>
         public static bool IsKeyAMouseEvent(int key)
         {
-            if (key == 1999)
+            if (key == (int)MouseEvent.Right)
                 return true;
-            if (key == 2000)
+            if (key == (int)MouseEvent.Left)
                 return true;
-            if (key == 2001)
+            if (key == (int)MouseEvent.Middle)
                 return true;
 
             return false;
@@ -117,13 +117,13 @@ namespace DesktopDialing
             Int64 returnvalue = 0;
             switch (mousevent)
             {
-                case 1999:
+                case (int)MouseEvent.Right:
                     returnvalue = RIGHT_MOUSE_BUTTON;
                     break;
-                case 2000:
+                case (int)MouseEvent.Left:
                     returnvalue = LEFT_MOUSE_BUTTON;
                     break;
-                case 2001:
+                case (int)MouseEvent.Middle:
                     returnvalue = MIDDLE_MOUSE_BUTTON;
                     break;
 
@@ -152,13 +152,13 @@ namespace DesktopDialing
             string returnvalue = string.Empty;
             switch (mousevent)
             {
-                case 1999:
+                case (int)MouseEvent.Right:
                     returnvalue = "RightMouse";
                     break;
-                case 2000:
+                case (int)MouseEvent.Left:
                     returnvalue = "LeftMouse";
                     break;
-                case 2001:
+                case (int)MouseEvent.Middle:
                     returnvalue = "MiddleMouse";
                     break;
 
