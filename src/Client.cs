@@ -231,14 +231,14 @@ namespace DesktopDialing
 
             switch (identifier)
             {
-                case 7: identifier_converted = 0; break;
-                case 16: identifier_converted = 1; break;
-                case 22: identifier_converted = 2; break;
-                case 28: identifier_converted = 3; break;
-                case 34: identifier_converted = 4; break;
-                case 40: identifier_converted = 5; break;
-                case 46: identifier_converted = 6; break;
-                case 55: identifier_converted = 7; break;
+                case ProcessApiMessage.Button_Combination_MakeCall_Request: identifier_converted = 0; break;
+                case ProcessApiMessage.Button_Combination_ClearConnection_Request: identifier_converted = 1; break;
+                case ProcessApiMessage.Button_Combination_DeflectCall_Request: identifier_converted = 2; break;
+                case ProcessApiMessage.Button_Combination_HoldCall_Request: identifier_converted = 3; break;
+                case ProcessApiMessage.Button_Combination_AnswerCall_Request: identifier_converted = 4; break;
+                case ProcessApiMessage.Button_Combination_RetrieveCall_Request: identifier_converted = 5; break;
+                case ProcessApiMessage.Button_Combination_TransferCall_Request: identifier_converted = 6; break;
+                case ProcessApiMessage.Button_Combination_CancelAction_Request: identifier_converted = 7; break;
                 default: break;
             }
 
@@ -253,7 +253,7 @@ namespace DesktopDialing
             String keyCombinationTypeInt_string = myButtonConfigurationArray[identifier_converted].GetKeyCombinationNumber().ToString();
             MouseEventString = HelperFunctions.convertMouseEventToString(myButtonConfigurationArray[identifier_converted].getMouseEvent());
 
-            int keyCombinationTypeInt = Convert.ToInt32(keyCombinationTypeInt_string);
+            int keyCombinationTypeInt = myButtonConfigurationArray[identifier_converted].GetKeyCombinationNumber();
 
             String Key1 = String.Format(" key1:{0}({1})", key1_string, myButtonConfigurationArray[identifier_converted].GetKey1());
             String Key2 = String.Format(" key2:{0}({1})", key2_string, myButtonConfigurationArray[identifier_converted].GetKey2());
@@ -274,24 +274,22 @@ namespace DesktopDialing
         /// </summary>
         public String ToString(int identifier)
         {
-            int identifier_converted = identifier;
-
             String ClientId_string = getClientID().ToString();
             KeysConverter KeyConverter = new KeysConverter();
 
             String MouseEventString;
 
-            String key1_string = KeyConverter.ConvertToString(myButtonConfigurationArray[identifier_converted].GetKey1());
-            String key2_string = KeyConverter.ConvertToString(myButtonConfigurationArray[identifier_converted].GetKey2());
-            String key3_string = KeyConverter.ConvertToString(myButtonConfigurationArray[identifier_converted].GetKey3());
-            String keyCombinationTypeInt_string = myButtonConfigurationArray[identifier_converted].GetKeyCombinationNumber().ToString();
-            MouseEventString = HelperFunctions.convertMouseEventToString(myButtonConfigurationArray[identifier_converted].getMouseEvent());
+            String key1_string = KeyConverter.ConvertToString(myButtonConfigurationArray[identifier].GetKey1());
+            String key2_string = KeyConverter.ConvertToString(myButtonConfigurationArray[identifier].GetKey2());
+            String key3_string = KeyConverter.ConvertToString(myButtonConfigurationArray[identifier].GetKey3());
+            String keyCombinationTypeInt_string = myButtonConfigurationArray[identifier].GetKeyCombinationNumber().ToString();
+            MouseEventString = HelperFunctions.convertMouseEventToString(myButtonConfigurationArray[identifier].getMouseEvent());
 
-            int keyCombinationTypeInt = Convert.ToInt32(keyCombinationTypeInt_string);
+            int keyCombinationTypeInt = myButtonConfigurationArray[identifier].GetKeyCombinationNumber();
 
-            String Key1 = String.Format(" key1:{0}({1})", key1_string, myButtonConfigurationArray[identifier_converted].GetKey1());
-            String Key2 = String.Format(" key2:{0}({1})", key2_string, myButtonConfigurationArray[identifier_converted].GetKey2());
-            String Key3 = String.Format(" key3:{0}({1})", key3_string, myButtonConfigurationArray[identifier_converted].GetKey3());
+            String Key1 = String.Format(" key1:{0}({1})", key1_string, myButtonConfigurationArray[identifier].GetKey1());
+            String Key2 = String.Format(" key2:{0}({1})", key2_string, myButtonConfigurationArray[identifier].GetKey2());
+            String Key3 = String.Format(" key3:{0}({1})", key3_string, myButtonConfigurationArray[identifier].GetKey3());
 
             switch (keyCombinationTypeInt)
             {

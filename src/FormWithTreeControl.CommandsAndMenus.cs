@@ -281,83 +281,74 @@ namespace DesktopDialing
 		/// 7 map to clear, deflect, hold, answer, retrieve, transfer and cancel. Any other id sends
 		/// nothing and returns 0.
 		/// </summary>
-		private int sendCommandOperation(BackgroundWorker bw, int clientid, int commmandid)
+		private int sendCommandOperation(BackgroundWorker bw, int clientnumber, int commandid)
 		{
 			SiAuto.Main.EnterMethod("sendCommandOperation");
 			try
 			{
 				int retval = 0;
-				var cl = clientid;
-				var cmd = commmandid;
 
 				// As in the key replay, the loop runs at most once; it only exits early if
 				// cancellation was requested before the send.
 				while (!bw.CancellationPending)
 				{
-					switch (cmd)
+					switch (commandid)
 					{
 						// Each command is sent as a one-byte message, and the byte value is fixed
 						// by the constant in that case.
 						case 1:
 						{
-							const byte hookswitchon = 20;
-							var message = new[] {hookswitchon};
-								getClientList()[cl].Send_Message(message);
-							SiAuto.Main.LogMessage("Clear Connection was sent for client ID:{0}",getClientList()[cl].getClientID());
+							var message = new[] {ProcessApiMessage.Button_Combination_ClearConnection_Pressed_Request};
+								getClientList()[clientnumber].Send_Message(message);
+							SiAuto.Main.LogMessage("Clear Connection was sent for client ID:{0}",getClientList()[clientnumber].getClientID());
 							retval = 1;
 							break;
 						}
 						case 2:
 						{
-							const byte deflect = 26;
-							var message = new[] {deflect};
-							getClientList()[cl].Send_Message(message);
-							SiAuto.Main.LogMessage("Deflect Call was sent for client ID:{0}",getClientList()[cl].getClientID());
+							var message = new[] {ProcessApiMessage.Button_Combination_DeflectCall_Pressed_Request};
+							getClientList()[clientnumber].Send_Message(message);
+							SiAuto.Main.LogMessage("Deflect Call was sent for client ID:{0}",getClientList()[clientnumber].getClientID());
 							retval = 1;
 							break;
 						}
 						case 3:
 						{
-							const byte hold = 32;
-							var message = new[] {hold};
-							getClientList()[cl].Send_Message(message);
-							SiAuto.Main.LogMessage("Hold Call was sent for client ID:{0}",getClientList()[cl].getClientID());
+							var message = new[] {ProcessApiMessage.Button_Combination_HoldCall_Pressed_Request};
+							getClientList()[clientnumber].Send_Message(message);
+							SiAuto.Main.LogMessage("Hold Call was sent for client ID:{0}",getClientList()[clientnumber].getClientID());
 							retval = 1;
 							break;
 						}
 						case 4:
 						{
-							const byte answer = 38;
-							var message = new[] {answer};
-							getClientList()[cl].Send_Message(message);
-							SiAuto.Main.LogMessage("Answer Call was sent for client ID:{0}",getClientList()[cl].getClientID());
+							var message = new[] {ProcessApiMessage.Button_Combination_AnswerCall_Pressed_Request};
+							getClientList()[clientnumber].Send_Message(message);
+							SiAuto.Main.LogMessage("Answer Call was sent for client ID:{0}",getClientList()[clientnumber].getClientID());
 							retval = 1;
 							break;
 						}
 						case 5:
 						{
-							const byte retrieve = 44;
-							var message = new[] {retrieve};
-								getClientList()[cl].Send_Message(message);
-							SiAuto.Main.LogMessage("Retrieve Call was sent for client ID:{0}",getClientList()[cl].getClientID());
+							var message = new[] {ProcessApiMessage.Button_Combination_RetrieveCall_Pressed_Request};
+								getClientList()[clientnumber].Send_Message(message);
+							SiAuto.Main.LogMessage("Retrieve Call was sent for client ID:{0}",getClientList()[clientnumber].getClientID());
 							retval = 1;
 							break;
 						}
 						case 6:
 						{
-							const byte transfer = 50;
-							var message = new[] {transfer};
-								getClientList()[cl].Send_Message(message);
-							SiAuto.Main.LogMessage("Transfer Call was sent for client ID:{0}",getClientList()[cl].getClientID());
+							var message = new[] {ProcessApiMessage.Button_Combination_TransferCall_Pressed_Request};
+								getClientList()[clientnumber].Send_Message(message);
+							SiAuto.Main.LogMessage("Transfer Call was sent for client ID:{0}",getClientList()[clientnumber].getClientID());
 							retval = 1;
 							break;
 						}
 						case 7:
 						{
-							const byte cancel = 59;
-							var message = new[] {cancel};
-								getClientList()[cl].Send_Message(message);
-							SiAuto.Main.LogMessage("Cancel Action was sent for client ID:{0}",getClientList()[cl].getClientID());
+							var message = new[] {ProcessApiMessage.Button_Combination_CancelAction_Pressed_Request};
+								getClientList()[clientnumber].Send_Message(message);
+							SiAuto.Main.LogMessage("Cancel Action was sent for client ID:{0}",getClientList()[clientnumber].getClientID());
 							retval = 1;
 							break;
 						}
@@ -711,7 +702,7 @@ namespace DesktopDialing
 		// This is a replacement for CenterToScreen()
 		public void ReallyCenterToScreen()
 		{
-			Screen screen = Screen.FromControl((Control)this);
+			Screen screen = Screen.FromControl(this);
 			Rectangle workingArea = screen.WorkingArea;
 			this.Location = new Point
 			{
@@ -897,10 +888,9 @@ namespace DesktopDialing
 					return false;
 				}
 
-				int num;
-				if (int.TryParse(value, out num))
+				int result;
+				if (int.TryParse(value, out result))
 				{
-					int result = Convert.ToInt32(value);
 					// The delay is accepted only between 1 and 2000 inclusive. Zero, negative
 					// numbers and values that do not fit in an int are all rejected.
 					if (Enumerable.Range(1, 2000).Contains(result))

@@ -846,7 +846,7 @@ namespace DesktopDialing
                         // The outgoing message is one control byte (11) followed by the UTF-8
                         // bytes of the text. For example, "123" becomes {11, 0x31, 0x32, 0x33}, 4
                         // bytes in total.
-                        byte[] sendTextCommand = new byte[1]; sendTextCommand[0] = 11; //SendText control code
+                        byte[] sendTextCommand = new byte[1]; sendTextCommand[0] = ProcessApiMessage.Button_Combination_MakeCall_Pressed_Request; //SendText control code
 
                         byte[] capturedBytearray = new byte[capturedString.Length];
 
@@ -1109,7 +1109,7 @@ namespace DesktopDialing
                             if (_clientsConfiguration.checkBoxInterceptAlt.Checked==true && isKey1down == true)
                             {
 
-                                if (getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == 0xA4 || getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == 0xA5)//only if alt
+                                if (getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == (int)Keys.LMenu || getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == (int)Keys.RMenu)//only if alt
                                 {
                                     SiAuto.Main.LogMessage("ALT key1 was down!! Unsetting to false"); SetKey1Down(false);  //toggle
                                 }
@@ -1169,14 +1169,14 @@ namespace DesktopDialing
                                 // both modifier slots.
                                 if (isKey1down == true)
                                 {
-                                    if (getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == 0xA4 || getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == 0xA5)
+                                    if (getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == (int)Keys.LMenu || getClientList()[i].getMyButtonConfigurationArray()[0].GetKey1() == (int)Keys.RMenu)
                                     {
                                         SiAuto.Main.LogMessage("ALT key1 was down!! Unsetting to false"); SetKey1Down(false);  //toggle
                                     }
                                 }
                                 if (isKey2down == true)
                                 {
-                                    if (getClientList()[i].getMyButtonConfigurationArray()[0].GetKey2() == 0xA4 || getClientList()[i].getMyButtonConfigurationArray()[0].GetKey2() == 0xA5)
+                                    if (getClientList()[i].getMyButtonConfigurationArray()[0].GetKey2() == (int)Keys.LMenu || getClientList()[i].getMyButtonConfigurationArray()[0].GetKey2() == (int)Keys.RMenu)
                                     {
                                         SiAuto.Main.LogMessage("ALT key2 was down!! Unsetting to false"); SetKey2Down(false);//toggle
                                     }

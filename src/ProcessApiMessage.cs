@@ -548,9 +548,7 @@ namespace DesktopDialing
                                     string serverIP = GetServerIpFromMessage(((byte[])myclient.getMessageList()[0]));
 
                                     byte[] response_ip_address_response_ACK = new byte[1];
-                                    // 0x36 is the same value as Ip_Address_Response_ACK (0x34 +
-                                    // 2).
-                                    response_ip_address_response_ACK[0] = 0x36;
+                                    response_ip_address_response_ACK[0] = Ip_Address_Response_ACK;
                                     myclient.Send_Message(response_ip_address_response_ACK);
 
                                     SiAuto.Main.LogBinary(Level.Debug, "Ip_Address_Response", response_ip_address_response_ACK);
